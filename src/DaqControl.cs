@@ -70,6 +70,13 @@ namespace Labdaq7
         }
         public const enumSyncMode DEF_SYNC_MODE = enumSyncMode.Normal;
 
+        // ボード種別 (TlDevice.BT_* と同じ値)
+        public enum enumBoardType
+        {
+            LS_1000M3 = TlDevice.BT_1612ADSM, LS_1000M9 = TlDevice.BT_0412ADSM, LS_3103A12X096CH = TlDevice.BT_0212ADM2, LS_1016M5D_BIT = TlDevice.BT_0216ADMZ,
+            LS_1016M6X4C = TlDevice.BT_0216ADMH, LS_3108M6X009C = TlDevice.BT_02ADZ, MDAQ5TC = TlDevice.BT_0224ADM
+        }
+
         public const enumReleaseVersion RELEASE_VERSION = enumReleaseVersion.NormalVersion;
 
         // 追加chを含めた演算数	
@@ -939,7 +946,7 @@ namespace Labdaq7
                         // compares equal to its tag, and a field line yields its bare value, with
                         // comma-separated lists for arrays.
                         curData = MyCsBase.GetColonField(lineData);
-                        tmpStr = MyCsBase.GetFieldFromStringLine(curData, 0);
+                        MyCsBase.GetFieldFromStringLine(curData, 0);
                         if (curData == "$BoardConfig$")
                         {
                             section = 0; sectionField = 0;

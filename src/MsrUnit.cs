@@ -106,6 +106,9 @@ namespace Labdaq7
         public const int UT_ECO2 = 35;  //ECO2ppm
         public const int UT_DISCOM = 36;  //同軸計
         public const int UT_HSTROKE = 37;  //補助ストローク付ハンドラ
+        // 別名 (時間単位・標準単位グループ)
+        public const int UNIT_TIME = UT_TIME, s = UT_TIME, UNITTYPE_BASE = UNIT_DGRP;
+        public enum Unit { time = UT_TIME }
 
         //単位管理初期化
         public static void Initial()
@@ -1610,5 +1613,11 @@ namespace Labdaq7
         }
 
 
+    }
+
+    // 単位グループ (MsrUnit.UNIT_DGRP と同じ値)
+    static class MsrUnitGroup
+    {
+        public const int Time = MsrUnit.UNIT_DGRP;
     }
 }

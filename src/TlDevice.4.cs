@@ -248,11 +248,11 @@ namespace Labdaq7
                             break;
 
                         case TlInterface.BOARD_TYPE_TUSBK02:
-                            // Single and soft-trigger starts send trigger source 0 with no
+                            // Immediate and soft-trigger starts send trigger source 0 with no
                             // pre-trigger count. Otherwise the source is offset by one, so
                             // TriggerSource 0 is sent as 1, and PreTriggerNum is used as the
                             // count.
-                            if (MsrConfig.StartMode == enumStartMode.Single || MsrConfig.StartMode == enumStartMode.SoftTrigger)
+                            if (MsrConfig.StartMode == enumStartMode.Immediate || MsrConfig.StartMode == enumStartMode.SoftTrigger)
                             {
                                 bTrigger1Source = 0;
                                 iTriggerCount = 0;

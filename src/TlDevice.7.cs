@@ -1,8 +1,3 @@
-using ArOpeLib;
-using DataSettingLib;
-using EditLib;
-using GraphicsLib;
-using MemProcLib;
 using System;
 using System.Net.Sockets;
 using System.Text;
@@ -95,7 +90,7 @@ namespace Labdaq7
 				}
 				else
 				{
-					byte bt = BoardConfig.BoardType[bnum];
+					int bt = BoardConfig.BoardType[bnum];
 					switch (bt)
 					{
 						case 0:
@@ -503,7 +498,7 @@ namespace Labdaq7
 				if (BoardConfig.ChannelStart[bindex] <= num && num < BoardConfig.ChannelEnd[bindex])
 				{
 					num1 = 0;
-					byte bt = BoardConfig.BoardType[bindex];
+					int bt = BoardConfig.BoardType[bindex];
 					switch (bt)
 					{
 						case 0:
@@ -639,7 +634,7 @@ namespace Labdaq7
 				// Boards whose driver is not enabled are skipped, not reported.
 				if (TlInterface.DllEnabled[TlDevice.BoardConfig.BoardType[j1]])
 				{
-					byte bt = TlDevice.BoardConfig.BoardType[j1];
+					int bt = TlDevice.BoardConfig.BoardType[j1];
 					switch (bt)
 					{
 						case 0:

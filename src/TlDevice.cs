@@ -31,6 +31,13 @@ namespace Labdaq7
 
 		public const int BT_0224ADM = 6;
 
+		// BT_* の別名 (ボード種別インデックス)
+		public enum Btype { DAQ2213usb = BT_1612ADSM, DAQ2214usb = BT_0412ADSM, DAQ2502usb = BT_0212ADM2, DAQ2504usb = BT_0216ADMZ, DAQ2502lan = BT_0216ADMH, DAQ2502fadc = BT_02ADZ, DAQ2224adc = BT_0224ADM }
+		public enum enumDaqBoardInfo { USB5521 = BT_1612ADSM, USB1210 = BT_0412ADSM, USBADM2S = BT_0212ADM2, TUSB0216ADM = BT_0216ADMZ, TUSB0216ADMH = BT_0216ADMH, TUSBK02AD = BT_02ADZ, USB0224ADM = BT_0224ADM }
+		// TUSB-0224ADM のレンジ (BoardTypeList[BT_0224ADM].Range の順) と平均回数 (2^n)
+		public enum enumRange0224 { Range200mVpp, Range1or2V, Range4V, Range10V, Range20V }
+		public enum Bt0224avrNum { AVR_NUM0, AVR_NUM1, AVR_NUM2, AVR_NUM3, AVR_NUM4, AVR_NUM5, AVR_NUM6, AVR_NUM7, AVR_NUM8 }
+
 		public const int BT_1612_MAXBUFF = 10000000;
 
 		public const int BT_0212_MAXBUFF = 2097152;

@@ -17,6 +17,12 @@ namespace Labdaq7
         /// </summary>
         public static bool[] DllEnabled = new bool[32];
 
+        // ドライバ戻り値: 正常終了
+        public const short DRV_SUCCESS = 0;
+        // ボード種別 (TlDevice.BT_* と同じ値)
+        public const int BOARD_TYPE_TUSBADA = TlDevice.BT_1612ADSM, BOARD_TYPE_TUSBADM = TlDevice.BT_0412ADSM, BOARD_TYPE_TUSBADM2 = TlDevice.BT_0212ADM2,
+            BOARD_TYPE_TUSBAD16 = TlDevice.BT_0216ADMZ, BOARD_TYPE_TUSBADMH = TlDevice.BT_0216ADMH, BOARD_TYPE_TUSBK02 = TlDevice.BT_02ADZ, BOARD_TYPE_TUSBAD24 = TlDevice.BT_0224ADM;
+
         // delegates
         public struct structOverFlowBuff { public byte data1; public byte data2; }
         /// <summary>

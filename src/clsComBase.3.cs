@@ -1,5 +1,3 @@
-using LabdaqLoginzCS32;
-
 namespace Labdaq7
 {
     partial class clsComBase

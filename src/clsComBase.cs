@@ -20,6 +20,32 @@ namespace Labdaq7
 
         public static int ModelNumberSub; //  Application Sub Model Number
 
+        // 製品型番 (ModelNumber 1..7 とは別の番号)
+        public const int MODEL_LB701A = 101, MODEL_LB714A = 102, MODEL_LB716A = 103, MODEL_LS716A = 104, MODEL_TG716A = 105, MODEL_LB716B = 106, MODEL_LF716A = 107;
+        public enum enumModelNumber
+        {
+            StandardModel = clsComMenu.MODEL_MODEL01, Model2CHA = clsComMenu.MODEL_MODEL02, Model2CHB = clsComMenu.MODEL_MODEL03,
+            Model2CHC = clsComMenu.MODEL_MODEL04, ModelPipeMonitoring = clsComMenu.MODEL_CUSTOM05, ModelEnvPower = clsComMenu.MODEL_CUSTOM07
+        }
+
+        // グラフパネル設定のデータ種類 (clsDataset.DSTYPE_* と同じ値、case ラベル用)
+        public static class DataType
+        {
+            public const int normal = clsDataset.DSTYPE_SAMPLE, line = clsDataset.DSTYPE_LABDAQ, cycle = clsDataset.DSTYPE_FILTER, npdf = clsDataset.DSTYPE_INTEGRAL,
+                tpa = clsDataset.DSTYPE_FFT, ghc = clsDataset.DSTYPE_FUNCGEN, digitalFileReaderD2DrateHistory = clsDataset.DSTYPE_AD, snc = clsDataset.DSTYPE_DA,
+                npdfdd = 13, totalCount = 14;   // 該当する DSTYPE なし
+        }
+        public static class DataFileKind
+        {
+            public const int GpibN = clsDataset.DSTYPE_SAMPLE, MortN = clsDataset.DSTYPE_LABDAQ, MortN2 = clsDataset.DSTYPE_TEXT, MortN3 = clsDataset.DSTYPE_MATLAB,
+                MortN4 = clsDataset.DSTYPE_LABCHART, MortN5 = clsDataset.DSTYPE_EDF, Dwarf7K = clsDataset.DSTYPE_FILTER, DigestU140 = clsDataset.DSTYPE_INTEGRAL,
+                Msd9K = clsDataset.DSTYPE_FFT, RapidScanAD2 = clsDataset.DSTYPE_FUNCGEN, HpOscillo = clsDataset.DSTYPE_AD;
+        }
+        public enum eGpanelIndex
+        {
+            GPANEL_NO0 = (int)clsMeasurement.GPanelAssignmentEnum.GPANEL_GDATA, GPANEL_NO1 = (int)clsMeasurement.GPanelAssignmentEnum.GPANEL_DIGITAL_VALUE
+        }
+
         public static int EvaluationMode;
         public static int EvaluationModeSampleMaxSec;
 
@@ -1032,6 +1058,19 @@ namespace Labdaq7
         }
 
 
+    }
+
+    // 計測データセット番号とグラフパネルの割り当て
+    static class clsMeasurement
+    {
+        public const int DATASET_MAIN_MEAS_ON = clsDataset.DATASET_ACQMON;
+        public enum GPanelAssignmentEnum { GPANEL_GDATA, GPANEL_DIGITAL_VALUE }
+    }
+
+    // モデル選択 (clsComBase.ModelNumber の値)
+    static class clsComMenu
+    {
+        public const int MODEL_MODEL01 = 1, MODEL_MODEL02 = 2, MODEL_MODEL03 = 3, MODEL_MODEL04 = 4, MODEL_CUSTOM05 = 5, MODEL_CUSTOM06 = 6, MODEL_CUSTOM07 = 7;
     }
 
 }

@@ -80,6 +80,11 @@ namespace Labdaq7
         public const int DSTYPE_FUNCGEN = 10;	    //種類=Func Gen
         public const int DSTYPE_AD = 11;  //種類=AD
         public const int DSTYPE_DA = 12;  //種類=DA
+        // DSTYPE_* の別名 (データ種類) と計測データセット番号
+        public const int DATATYPE_RAW = DSTYPE_SAMPLE, DATATYPE_AVE = DSTYPE_LABDAQ, DATATYPE_AVEADD = DSTYPE_TEXT, DATATYPE_MLT = DSTYPE_MATLAB,
+            DATATYPE_MLL = DSTYPE_LABCHART, DATATYPE_MLLAVE = DSTYPE_EDF, DATATYPE_ABS = DSTYPE_FILTER, DATATYPE_TTA = DSTYPE_INTEGRAL,
+            DATATYPE_TTF = DSTYPE_FFT, DATATYPE_FA = DSTYPE_FUNCGEN, DATATYPE_DGTL = DSTYPE_AD, DATATYPE_DGTLG = DSTYPE_DA;
+        public const int DATASET_ACQMON = 0, DATASET_ACQLOG = 1;
         public const int DATA_MODE_OVWRT = 0;  //書き込み
         public const int DATA_MODE_ADD = 1;  //追加書き込み
         /// <summary>
@@ -513,8 +518,7 @@ namespace Labdaq7
             Datasets[dsNo].Title = title;	    //データセット名
             Datasets[dsNo].Comment = comment;       //データセットｺﾒﾝﾄ
             Datasets[dsNo].DataType = datatype;			    //データ種類
-            // DataTypeHandle is set to 0 here, not to dataHandle.
-            Datasets[dsNo].DataTypeHandle = 0;		        //データハンドル
+            Datasets[dsNo].DataTypeHandle = dataHandle;		        //データハンドル
             Datasets[dsNo].ChannelGroupHandle = chGroupNo;       //ﾁｬﾈﾙｸﾞﾙｰﾌﾟ番号
 
             switch (datatype)
