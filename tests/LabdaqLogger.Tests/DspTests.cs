@@ -21,6 +21,13 @@ namespace LabdaqLogger.Tests
             return peak;
         }
 
+        // A 2 Hz tone passes, a 200 Hz tone is damped below a tenth.
+        static void AssertLowPass(Func<Func<double, double>> newFilter)
+        {
+            Assert.InRange(PeakOut(newFilter(), 2.0), 0.8, 1.2);
+            Assert.True(PeakOut(newFilter(), 200.0) < 0.1);
+        }
+
         [Fact]
         public void FirLowPassPassesLowToneAndDampsHighTone()
         {
@@ -37,10 +44,7 @@ namespace LabdaqLogger.Tests
                 f.BeginThruFiltering();
                 return f;
             };
-            var lo = make();
-            var hi = make();
-            Assert.InRange(PeakOut(x => { double y = 0; lo.ThruFiltering(x, ref y); return y; }, 2.0), 0.8, 1.2);
-            Assert.True(PeakOut(x => { double y = 0; hi.ThruFiltering(x, ref y); return y; }, 200.0) < 0.1);
+            AssertLowPass(() => { var f = make(); return x => { double y = 0; f.ThruFiltering(x, ref y); return y; }; });
         }
 
         [Fact]
@@ -61,10 +65,7 @@ namespace LabdaqLogger.Tests
                 f.BeginThruFiltering();
                 return f;
             };
-            var lo = make();
-            var hi = make();
-            Assert.InRange(PeakOut(x => { double y = 0; lo.ThruFiltering(x, ref y); return y; }, 2.0), 0.8, 1.2);
-            Assert.True(PeakOut(x => { double y = 0; hi.ThruFiltering(x, ref y); return y; }, 200.0) < 0.1);
+            AssertLowPass(() => { var f = make(); return x => { double y = 0; f.ThruFiltering(x, ref y); return y; }; });
         }
 
         [Fact]
