@@ -153,7 +153,7 @@ namespace Labdaq7
         //******************************************************************
         public static bool AutoSaveDataTextFile(string fname, bool autoSave, int cgHandle)
         {
-            // autoSave: 自動保存から常に true (動作に影響なし)
+            // autoSave: 自動保存では MsrToolChannel[].AutoSaveOn のチャンネルも加える
             int cg = cgHandle;
             string dl = (SaveTextConfig.TextFileType == enumTextFileType.Tab) ? "\t" : ",";
             int digits = clsSaveDataFile.AutoSaveConfig.SaveTextPrecision;
@@ -164,7 +164,7 @@ namespace Labdaq7
             int chnum = Math.Min(SaveTextConfig.ChannelNum, MsrChannel.GDataChannel[cg].ChannelNum);
             for (int ch = 0; ch < chnum; ch++)
             {
-                if (SaveTextConfig.ChannelOn[ch])
+                if (SaveTextConfig.ChannelOn[ch] || (autoSave && DaqControl.MsrToolChannel[ch].AutoSaveOn))
                 {
                     chs.Add(ch);
                     rows = Math.Max(rows, MsrChannel.DataChannel[cg, ch].DataNum);
