@@ -82,6 +82,8 @@ namespace Labdaq7
             msg = new MsrMessage(txtMessage, pnlMessage, clsComBase.ComBaseConfig.LogMessageLinenum, clsComBase.ComBaseConfig.LogMessageSaveOn);
 
             AddDatasetTab(clsDataset.CurAdDsHandle);
+            InitializeComponent3();
+            InitializeComponent2();
             i = clsDataset.Datasets[clsDataset.CurAdDsHandle].GpanelHandle[0];
             tmrRefresh.Interval = GraphCom.GPanelConfig[i].UpdateTime;
 
@@ -285,6 +287,7 @@ namespace Labdaq7
                 t.Page.Controls.Add(d);
             }
             t.Page.Resize += new EventHandler(this.tabPage_Resize);
+            HookDatasetTab3(t);
             DsTabs.Add(t);
             tabMain.TabPages.Add(t.Page);
             LayoutDatasetTab(t);

@@ -1,0 +1,217 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Labdaq7;
+using Xunit;
+
+namespace LabdaqLogger.Tests
+{
+    // Analysis datasets, formula channels, the detached digital panel and the time axis of the
+    // main form, on the device stand-in.
+    [Collection("static")]
+    public class MainForm3Tests
+    {
+        static fmMain NewForm()
+        {
+            LabdaqLogger.clsMain.SelectModel();
+            fmMain f = new fmMain();
+            f.Show();
+            Application.DoEvents();
+            clsDataset.CurFuncGen.Initial();                 // sine 10 Hz, 10 s @ 1 kHz, ±10
+            return f;
+        }
+
+        // The function generator's dataset, picked as the analysis input
+        static double[] GenerateInput(fmMain f)
+        {
+            f.mnuFuncGen_Click(null, EventArgs.Empty);
+            int ds = clsDataset.CurFuncGenDsHandle;
+            f.cmbInputDs.SelectedIndex = Array.IndexOf(f.inputDsList, ds);
+            return Values(clsDataset.Datasets[ds].ChannelGroupHandle, 0);
+        }
+
+        static double[] Values(int cg, int ch)
+        {
+            return MsrChannel.DataChannel[cg, ch].DataDbl.Take(MsrChannel.DataChannel[cg, ch].DataNum).ToArray();
+        }
+
+        static void Click(object control, string field)
+        {
+            ((ToolStripMenuItem)control.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control)).PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void FuncGen_OpensADatasetOfTheConfiguredLengthAndAmplitude()
+        {
+            using (fmMain f = NewForm())
+            {
+                clsDataset.CurFuncGen.FuncGenConfig.SignalDuration = 2.0;
+                clsDataset.CurFuncGen.FuncGenConfig.SamplingFreq = 500.0;
+                clsDataset.CurFuncGen.FuncGenConfig.SignalBaseFreq = 5.0;
+                clsDataset.CurFuncGen.FuncGenConfig.MaxAmplitude = 3.0;
+                clsDataset.CurFuncGen.FuncGenConfig.MinAmplitude = -3.0;
+
+                double[] v = GenerateInput(f);
+
+                int ds = clsDataset.CurFuncGenDsHandle;
+                Assert.Same(f.FindDatasetTab(ds).Page, f.tabMain.SelectedTab);
+                Assert.Equal("Signal Gen", f.tabMain.SelectedTab.Text);
+                Assert.Equal(1000, v.Length);
+                Assert.Equal(3.0, v.Max(), 6);
+                Assert.Equal(-3.0, v.Min(), 6);
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void Filter_OfAStep_RisesSmoothlyToTheStepValue()
+        {
+            using (fmMain f = NewForm())
+            {
+                clsDataset.CurFuncGen.FuncGenConfig.SignalType = 9;         // step 0 -> 10
+                double[] x = GenerateInput(f);
+
+                f.mnuFilter_Click(null, EventArgs.Empty);                   // IIR LPF 20 Hz (InitialLabFilter)
+
+                int ds = clsDataset.CurFilterDsHandle;
+                Assert.Same(f.FindDatasetTab(ds).Page, f.tabMain.SelectedTab);
+                double[] y = Values(clsDataset.Datasets[ds].ChannelGroupHandle, 0);
+                Assert.Equal(x.Length, y.Length);
+                Assert.InRange(y[2], -1.0, 1.0);                            // no jump
+                Assert.Equal(10.0, y[y.Length - 1], 1);                     // DC passes
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void Fft_OfASine_PeaksAtItsFrequency()
+        {
+            using (fmMain f = NewForm())
+            {
+                clsDataset.CurFuncGen.FuncGenConfig.SignalBaseFreq = 50.0;
+                GenerateInput(f);
+
+                f.mnuFft_Click(null, EventArgs.Empty);
+
+                int cg = clsDataset.Datasets[clsDataset.CurFftDsHandle].ChannelGroupHandle;
+                double[] s = Values(cg, 0);
+                int peak = Array.IndexOf(s, s.Max());
+                Assert.Equal(50.0, peak * MsrChannel.GDataChannel[cg].Interval, 0);
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void FormulaChannels_AppearAndHoldTheComputedValuesAfterAMeasurement()
+        {
+            using (fmMain f = NewForm())
+            {
+                try
+                {
+                    clsSaveDataFile.AutoSaveConfig.SaveOn = false;
+                    DaqControl.ArOperationChannelNum = 1;                  // as a configuration file sets them
+                    DaqControl.ArOperation[4] = "ch4 = 2.0*ch0 + 1.5";
+                    DaqControl.ArOperationName[4] = "AP00";
+                    DaqControl.ArOperationUnit[4] = "Volt";
+                    f.mnuArOperation_Click(null, EventArgs.Empty);
+                    int cg = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
+                    Assert.Equal(5, MsrChannel.GDataChannel[cg].ChannelNum);
+                    Assert.Equal("AP00", MsrChannel.DataChannel[cg, 4].Name);
+
+                    TlDevice.BoardConfig.SampleNum = 200;
+                    f.btnStart_Click(null, EventArgs.Empty);
+                    for (DateTime limit = DateTime.Now.AddSeconds(20); f.tmrRefresh.Enabled && DateTime.Now < limit; )
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
+
+                    double[] x = Values(cg, 0), y = Values(cg, 4);
+                    Assert.True(x.Length >= 200);
+                    Assert.Equal(x.Length, y.Length);
+                    for (int i = 0; i < x.Length; i++)
+                        Assert.Equal(2.0 * x[i] + 1.5, y[i], 9);
+                    f.mnuArOperation_Click(null, EventArgs.Empty);
+                    Assert.Equal(4, MsrChannel.GDataChannel[cg].ChannelNum);
+                }
+                finally
+                {
+                    DaqControl.ArOperationOn = false;
+                    DaqControl.ArOperationChannelNum = 0;
+                }
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void DigitalPanel_DetachesToAWindow_AndComesBackWhenItCloses()
+        {
+            using (fmMain f = NewForm())
+            {
+                fmMain.clsDsTab t = f.DsTabs[0];
+                GPanelCtrl2 d = t.Digitals[0];
+
+                Click(d, "OpenNewWindowToolStripMenuItem");                 // 別ウインドウにする
+
+                Form w = f.SubWindows[0];
+                Assert.NotNull(w);
+                Assert.Equal(0, clsDataset.Datasets[t.DsHandle].SubWindowIndex);
+                Assert.Equal(w.ClientSize.Width * 99 / 100, w.Controls[0].Width, 1.0);
+                Assert.Equal(0, d.Width);                                    // the tab shows graphs only
+                Assert.Equal(t.Page.ClientSize.Width, t.GPanels[0].Width, 1.0);
+
+                w.Close();
+                Application.DoEvents();
+
+                Assert.Null(f.SubWindows[0]);
+                Assert.Equal(-1, clsDataset.Datasets[t.DsHandle].SubWindowIndex);
+                Assert.Equal(t.Page.ClientSize.Width / 5, d.Width, 1.0);
+                Assert.Equal(d.Right, t.GPanels[0].Left, 1.0);
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void TimeAxis_ZoomWidensTheScrollRange_AndTheScrollBarMovesEveryGraph()
+        {
+            using (fmMain f = NewForm())
+            {
+                GenerateInput(f);                                            // 10 s, 1 window
+                int max = f.hsbTime.Maximum;
+
+                f.btnTimeZoomIn_Click(null, EventArgs.Empty);
+                f.btnTimeZoomIn_Click(null, EventArgs.Empty);
+                Assert.True(f.hsbTime.Maximum > max);
+
+                f.hsbTime_Scroll(null, new ScrollEventArgs(ScrollEventType.ThumbPosition, f.hsbTime.Maximum));
+                foreach (GraphCtrl g in f.FindDatasetTab(clsDataset.CurFuncGenDsHandle).GraphCtrls)
+                    Assert.Equal(f.hsbTime.Maximum, g.grcon.XDataDivPos);
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void TitleClick_SelectsTheWindow_AndCursorMoveShowsTheCursorValues()
+        {
+            using (fmMain f = NewForm())
+            {
+                fmMain.clsDsTab t = f.DsTabs[0];
+                GraphCtrl g = t.GraphCtrls[2];
+                typeof(GraphCtrl).GetMethod("GrpPictureOnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { g.GrpPicture, EventArgs.Empty });
+                Assert.Equal(2, GraphCom.GPanelConfig[g.GPanelNo].CurCtlNo);
+                Assert.Same(g, f.CurrentGraph());
+
+                GenerateInput(f);
+                g = f.FindDatasetTab(clsDataset.CurFuncGenDsHandle).GraphCtrls[0];
+                g.grcon.CursorPosition1 = 25;                                // a sine crest: +10
+                f.Graph_CursorMove(g, new GraphDef.CursorMoveArgs(null, 0));
+                Assert.True(f.txtCursor.Visible);
+                Assert.Contains("SignalX", f.txtCursor.Text);
+                Assert.Contains(MsrChannel.GetChannelYDataText(g.GChannelNo, 0, 25, false), f.txtCursor.Text.Split('\n')[1]);
+                f.Close();
+            }
+        }
+    }
+}
