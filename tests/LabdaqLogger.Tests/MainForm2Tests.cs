@@ -20,23 +20,12 @@ namespace LabdaqLogger.Tests
 
         static fmMain NewForm()
         {
-            LabdaqLogger.clsMain.SelectModel();
-            fmMain f = new fmMain();
-            f.Show();
-            Application.DoEvents();
-            return f;
+            return MainFormTests.NewForm();
         }
 
         static void Measure(fmMain f, int sampleNum)
         {
-            TlDevice.BoardConfig.SampleNum = sampleNum;
-            f.btnStart_Click(null, EventArgs.Empty);
-            DateTime limit = DateTime.Now.AddSeconds(20);
-            while (f.tmrRefresh.Enabled && DateTime.Now < limit)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
+            MainFormTests.Measure(f, sampleNum);
             Assert.Equal(DaqControl.enumMsrStatus.SampleEnd, DaqControl.MsrStatus());
         }
 

@@ -14,10 +14,7 @@ namespace LabdaqLogger.Tests
     {
         static fmMain NewForm()
         {
-            LabdaqLogger.clsMain.SelectModel();
-            fmMain f = new fmMain();
-            f.Show();
-            Application.DoEvents();
+            fmMain f = MainFormTests.NewForm();
             clsDataset.CurFuncGen.Initial();                 // sine 10 Hz, 10 s @ 1 kHz, ±10
             return f;
         }
@@ -120,13 +117,7 @@ namespace LabdaqLogger.Tests
                     Assert.Equal(5, MsrChannel.GDataChannel[cg].ChannelNum);
                     Assert.Equal("AP00", MsrChannel.DataChannel[cg, 4].Name);
 
-                    TlDevice.BoardConfig.SampleNum = 200;
-                    f.btnStart_Click(null, EventArgs.Empty);
-                    for (DateTime limit = DateTime.Now.AddSeconds(20); f.tmrRefresh.Enabled && DateTime.Now < limit; )
-                    {
-                        Application.DoEvents();
-                        System.Threading.Thread.Sleep(10);
-                    }
+                    MainFormTests.Measure(f, 200);
 
                     double[] x = Values(cg, 0), y = Values(cg, 4);
                     Assert.True(x.Length >= 200);

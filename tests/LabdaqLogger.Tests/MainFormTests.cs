@@ -15,7 +15,8 @@ namespace LabdaqLogger.Tests
     [Collection("static")]
     public class MainFormTests
     {
-        static fmMain NewForm()
+        // Also used by MainForm2Tests and MainForm3Tests.
+        internal static fmMain NewForm()
         {
             LabdaqLogger.clsMain.SelectModel();
             fmMain f = new fmMain();
@@ -25,7 +26,7 @@ namespace LabdaqLogger.Tests
         }
 
         // Start, then pump messages until the form has handled the end of the run.
-        static void Measure(fmMain f, int sampleNum)
+        internal static void Measure(fmMain f, int sampleNum)
         {
             TlDevice.BoardConfig.SampleNum = sampleNum;
             f.btnStart_Click(null, EventArgs.Empty);
