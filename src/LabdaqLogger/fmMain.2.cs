@@ -84,13 +84,14 @@ namespace Labdaq7
             return (tabMain.SelectedTab == null) ? null : tabMain.SelectedTab.Tag as clsDsTab;
         }
 
-        // データ読込後: 全グラフの軸をデータから決め直して共有設定に戻す
+        // データ読込後: 全グラフの軸とカーソル範囲をデータから決め直して共有設定に戻す
         internal void RescaleDatasetTab(clsDsTab t)
         {
             foreach (GraphCtrl g in t.GraphCtrls)
             {
                 g.UpdateAfterDataFileRead();
                 g.MoveGrconToGraphCom();
+                GraphCom.SetupGraphCursorOfGraphCtrl(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], g.GChannelNo);
             }
             RefreshDatasetTab(t, false);
         }

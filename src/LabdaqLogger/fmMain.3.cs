@@ -239,12 +239,7 @@ namespace Labdaq7
             DaqControl.ArOperationOn = !DaqControl.ArOperationOn;
 
             // ADグループを作り直して演算チャンネルを並べる
-            int cg = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
-            MsrChannel.CreateChannelGroupAD(cg);
-            MsrChannel.AddChannelGroupArOperation(cg);
-            clsDsTab t = FindDatasetTab(clsDataset.CurAdDsHandle);
-            LayoutDatasetTab(t);
-            RefreshDatasetTab(t, false);
+            RebuildAdChannelGroup();
             RefillInputCombo();
             msg.DrawMessage("演算チャンネル " + (DaqControl.ArOperationOn ? "ON " + DaqControl.ArOperationChannelNum.ToString() + "ch" : "OFF"));
         }

@@ -82,6 +82,7 @@ namespace Labdaq7
             msg = new MsrMessage(txtMessage, pnlMessage, clsComBase.ComBaseConfig.LogMessageLinenum, clsComBase.ComBaseConfig.LogMessageSaveOn);
 
             AddDatasetTab(clsDataset.CurAdDsHandle);
+            RebuildAdChannelGroup();
             InitializeComponent3();
             InitializeComponent2();
             i = clsDataset.Datasets[clsDataset.CurAdDsHandle].GpanelHandle[0];
@@ -335,8 +336,9 @@ namespace Labdaq7
             int cg = clsDataset.Datasets[t.DsHandle].ChannelGroupHandle;
             foreach (GraphCtrl g in t.GraphCtrls)
             {
-                if (scroll)
-                    GraphCom.AutoScrollGraphXpos(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], cg);
+                // 最新データが表示範囲を出たら時間軸をその位置へ動かす
+                if (scroll && GraphCom.AutoScrollGraphXpos(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], cg))
+                    GraphCom.MoveGraphGridByPosition(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], cg, GraphDef.enumGridClass.Bottom);
                 g.MoveGrconFromGraphCom();
                 g.UpdateGraphConfig();
             }
@@ -365,15 +367,8 @@ namespace Labdaq7
                 return;
             }
 
-            // ADグループを現在の計測設定で作り直す (前回のデータを消す)
-            int cg = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
-            MsrChannel.CreateChannelGroupAD(cg);
-            MsrChannel.AddChannelGroupArOperation(cg);
-            clsDsTab t = FindDatasetTab(clsDataset.CurAdDsHandle);
-            foreach (GraphCtrl g in t.GraphCtrls)
-            {
-                GraphCom.ResetDrawGraph(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo]);
-            }
+            // 前回のデータを消す
+            RebuildAdChannelGroup();
 
             if (DaqControl.SetupSampling() == false || DaqControl.StartSampling() == false)
             {
@@ -384,6 +379,23 @@ namespace Labdaq7
             btnPause.Text = "一時停止";
             msg.DrawMessage("計測開始");
             tmrRefresh.Start();
+        }
+
+        // ADグループを現在の計測設定で作り直し、計測タブの軸の範囲・目盛り項目とカーソル範囲をそれに合わせる
+        internal void RebuildAdChannelGroup()
+        {
+            int cg = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
+            MsrChannel.CreateChannelGroupAD(cg);
+            MsrChannel.AddChannelGroupArOperation(cg);
+            clsDsTab t = FindDatasetTab(clsDataset.CurAdDsHandle);
+            foreach (GraphCtrl g in t.GraphCtrls)
+            {
+                GraphCom.ResetDrawGraph(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo]);
+                GraphCom.SetupGraphGridWithDivByDataChannel(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], cg);
+                GraphCom.SetupGraphCursorOfGraphCtrl(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], cg);
+            }
+            LayoutDatasetTab(t);
+            RefreshDatasetTab(t, false);
         }
 
         internal void btnStop_Click(object sender, EventArgs e)

@@ -62,6 +62,7 @@ namespace LabdaqLogger.Tests
                 fmMain.clsDsTab t = f.FindDatasetTab(ds);
                 Assert.Same(t.Page, f.tabMain.SelectedTab);
                 Assert.Equal(4, t.GraphCtrls.Count);
+                Assert.Equal(MsrChannel.DataChannel[ad, 0].DataNum, t.GraphCtrls[0].grcon.CursorMax);   // a click sets a cursor
                 int cg = clsDataset.Datasets[ds].ChannelGroupHandle;
                 Assert.Equal(MsrChannel.GDataChannel[ad].ChannelNum, MsrChannel.GDataChannel[cg].ChannelNum);
                 double[] a = Values(ad, 0), b = Values(cg, 0);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Labdaq7;
@@ -165,42 +166,43 @@ namespace LabdaqLogger.Tests
         }
 
         [Fact]
-        public void TimeAxis_ZoomWidensTheScrollRange_AndTheScrollBarMovesEveryGraph()
+        public void Graphs_FollowARun_ScrollToItsEnd_AndAClickSetsTheCursorOnASample()
         {
             using (fmMain f = NewForm())
             {
-                GenerateInput(f);                                            // 10 s, 1 window
-                int max = f.hsbTime.Maximum;
-
-                f.btnTimeZoomIn_Click(null, EventArgs.Empty);
-                f.btnTimeZoomIn_Click(null, EventArgs.Empty);
-                Assert.True(f.hsbTime.Maximum > max);
-
-                f.hsbTime_Scroll(null, new ScrollEventArgs(ScrollEventType.ThumbPosition, f.hsbTime.Maximum));
-                foreach (GraphCtrl g in f.FindDatasetTab(clsDataset.CurFuncGenDsHandle).GraphCtrls)
-                    Assert.Equal(f.hsbTime.Maximum, g.grcon.XDataDivPos);
-                f.Close();
-            }
-        }
-
-        [Fact]
-        public void TitleClick_SelectsTheWindow_AndCursorMoveShowsTheCursorValues()
-        {
-            using (fmMain f = NewForm())
-            {
+                Environment.SetEnvironmentVariable("TUSB0224ADM_SIGNAL", null);    // the stand-in's default signal
                 fmMain.clsDsTab t = f.DsTabs[0];
                 GraphCtrl g = t.GraphCtrls[2];
                 typeof(GraphCtrl).GetMethod("GrpPictureOnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { g.GrpPicture, EventArgs.Empty });
                 Assert.Equal(2, GraphCom.GPanelConfig[g.GPanelNo].CurCtlNo);
                 Assert.Same(g, f.CurrentGraph());
 
-                GenerateInput(f);
-                g = f.FindDatasetTab(clsDataset.CurFuncGenDsHandle).GraphCtrls[0];
-                g.grcon.CursorPosition1 = 25;                                // a sine crest: +10
-                f.Graph_CursorMove(g, new GraphDef.CursorMoveArgs(null, 0));
+                // 200 ms/div: 10 divisions hold 2 s, the run is 2.5 s
+                f.btnTimeZoomIn_Click(null, EventArgs.Empty);
+                f.btnTimeZoomIn_Click(null, EventArgs.Empty);
+                f.chkAutoScroll.Checked = false;
+                MainFormTests.Measure(f, 2500);
+                Assert.Equal(0.0, t.GraphCtrls[0].grcon.BgLinearBaseValue);     // the view stays put
+                f.chkAutoScroll.Checked = true;
+                MainFormTests.Measure(f, 2500);
+                g = t.GraphCtrls[0];
+                double ms = g.grcon.BgLinearDivValue;                           // 200 ms
+                Assert.InRange(2500.0, g.grcon.BgLinearBaseValue, g.grcon.BgLinearBaseValue + g.grcon.XDivNum * ms);   // the newest data in view
+
+                // a left click in the plot moves cursor 0 to that sample (UNIT0-CH00: 1.0 sin(2π 5 t))
+                Rectangle rc = g.GrpPicture.ClientRectangle;
+                typeof(GraphCtrl).GetMethod("GrpPictureOnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { g.GrpPicture, new MouseEventArgs(MouseButtons.Left, 1, rc.Width / 2, rc.Height / 2, 0) });
+                int cg = g.GChannelNo, pos = g.grcon.CursorPosition1;
+                Assert.InRange(pos, 1, MsrChannel.DataChannel[cg, 0].DataNum - 2);
+                Assert.Equal(Math.Sin(2 * Math.PI * 5 * pos * MsrChannel.GDataChannel[cg].Interval), MsrChannel.DataChannel[cg, 0].DataDbl[pos], 3);
                 Assert.True(f.txtCursor.Visible);
-                Assert.Contains("SignalX", f.txtCursor.Text);
-                Assert.Contains(MsrChannel.GetChannelYDataText(g.GChannelNo, 0, 25, false), f.txtCursor.Text.Split('\n')[1]);
+                Assert.Contains(MsrChannel.GetChannelYDataText(cg, 0, pos, false), f.txtCursor.Text.Split('\n')[1]);
+
+                // the scroll bar reaches the last data and moves every graph
+                f.hsbTime_Scroll(null, new ScrollEventArgs(ScrollEventType.ThumbPosition, f.hsbTime.Maximum));
+                Assert.True((f.hsbTime.Maximum + g.grcon.XDivNum) * ms > 2500.0);     // with no range set the bar stays at 1
+                foreach (GraphCtrl gc in t.GraphCtrls)
+                    Assert.Equal(f.hsbTime.Maximum, gc.grcon.XDataDivPos);
                 f.Close();
             }
         }
