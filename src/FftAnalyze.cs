@@ -14,18 +14,12 @@ namespace Labdaq7
         {
             public int DataNum;             //FFT点数 (2のべき乗に切り下げ)
             public int WindowFunc;          //DspCommon.TWindowFunction
-            public int SpectrumMode;        //FFT_SPECTRUM_*
 
             public int InputDsHandle;
             public int InputChannel;
             public string OutputDsTitle;
             public int OutputOverWrite;
         }
-
-        //スペクトル種類
-        public const int FFT_SPECTRUM_RMS = 0;      //振幅(実効値)
-        public const int FFT_SPECTRUM_PEAK = 1;     //振幅(ピーク値)
-        public const int FFT_SPECTRUM_PHASE = 2;    //位相(deg)
 
         public static TFftAnalyzeConfig FftAnalyzeConfig;
 
@@ -38,7 +32,6 @@ namespace Labdaq7
         {
             FftAnalyzeConfig.DataNum = 8192;
             FftAnalyzeConfig.WindowFunc = (int)DspCommon.TWindowFunction.wfHamming;
-            FftAnalyzeConfig.SpectrumMode = FFT_SPECTRUM_RMS;
             FftAnalyzeConfig.InputDsHandle = 0;
             FftAnalyzeConfig.InputChannel = 0;
             FftAnalyzeConfig.OutputDsTitle = "FFT";
@@ -59,8 +52,8 @@ namespace Labdaq7
         }
 
         /// <summary>
-        /// Appends the spectrum of the input channel to the output channel and sets the output
-        /// group's Interval to the bin width in Hz (1 / (size * input interval)).
+        /// Appends the RMS amplitude spectrum of the input channel to the output channel and sets
+        /// the output group's Interval to the bin width in Hz (1 / (size * input interval)).
         /// </summary>
         public static bool FftChannelGroup(int inputCgHandle, int inputChannel, int outputCgHandle, int outputChannel)
         {
@@ -89,20 +82,7 @@ namespace Labdaq7
 
             Dspfft.GetWindowFunctionData((DspCommon.TWindowFunction)FftAnalyzeConfig.WindowFunc, size, ref re, ref hkei);
             Dspfft.Nfft(ref re, ref im, size);
-            switch (FftAnalyzeConfig.SpectrumMode)
-            {
-                case FFT_SPECTRUM_PEAK:
-                    Dspfft.AmpPeakSpectrum(re, im, ref spct, size);
-                    break;
-                case FFT_SPECTRUM_PHASE:
-                    // The phase is not scaled by the window factor; radians become degrees.
-                    Dspfft.PhaseSpectrum(re, im, ref spct, size);
-                    hkei = 180.0 / Math.PI;
-                    break;
-                default:
-                    Dspfft.AmpRmsSpectrum(re, im, ref spct, size);
-                    break;
-            }
+            Dspfft.AmpRmsSpectrum(re, im, ref spct, size);
 
             MsrChannel.GDataChannel[outputCgHandle].Interval = 1.0 / (size * MsrChannel.GDataChannel[inputCgHandle].Interval);
             for (i = 0; i < size / 2; i++)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Threading;
 
 
@@ -67,9 +66,6 @@ namespace Labdaq7
         public static stDataChannel[,] DataChannel = NewDataChannel();
         public static stGDataChannel[] GDataChannel = new stGDataChannel[CHANNELGROUP_MAX];
 
-        //イベントデータ (グループ毎のイベント位置 = データ番号)
-        public static List<int>[] EventData = NewEventData();
-
         private static stDataChannel[,] NewDataChannel()
         {
             stDataChannel[,] dc = new stDataChannel[CHANNELGROUP_MAX, CHANNEL_MAX];
@@ -86,28 +82,29 @@ namespace Labdaq7
             return dc;
         }
 
-        private static List<int>[] NewEventData()
-        {
-            List<int>[] ev = new List<int>[CHANNELGROUP_MAX];
-            for (int cg = 0; cg < CHANNELGROUP_MAX; cg++)
-                ev[cg] = new List<int>();
-            return ev;
-        }
-
         //チャンネルグループ初期化
         public static void InitChannelGroup(int cg, int cgType, double interval, DateTime startTime)
         {
+            int ch;
+
             GDataChannel[cg].Enable = true;
             GDataChannel[cg].CgType = cgType;
             GDataChannel[cg].ChannelNum = 0;
             GDataChannel[cg].DataNum = 0;
             GDataChannel[cg].Interval = interval;
-            GDataChannel[cg].IntervalUnit = (cgType == CGTYPE_TIME) ? MsrUnit.UT_TIME : MsrUnit.UT_FREQ;
+            if (cgType == CGTYPE_TIME)
+            {
+                GDataChannel[cg].IntervalUnit = MsrUnit.UT_TIME;
+            }
+            else
+            {
+                GDataChannel[cg].IntervalUnit = MsrUnit.UT_FREQ;
+            }
             // clsPrintGraph scales Interval by the symbol value, so this must be the base symbol.
             GDataChannel[cg].IntervalSymbol = MsrUnit.GetDefaultSymbolNo(cg, GDataChannel[cg].IntervalUnit);
             GDataChannel[cg].StartTime = startTime;
 
-            for (int ch = 0; ch < CHANNEL_MAX; ch++)
+            for (ch = 0; ch < CHANNEL_MAX; ch++)
             {
                 DataChannel[cg, ch].DataType = enumDataType.None;
                 DataChannel[cg, ch].DataNum = 0;
@@ -117,7 +114,6 @@ namespace Labdaq7
                 DataChannel[cg, ch].Comment = "";
                 DataChannel[cg, ch].UnitName = "";
             }
-            EventData[cg].Clear();
         }
 
         //チャンネル初期化
@@ -180,7 +176,7 @@ namespace Labdaq7
         //イベントデータクリア
         public static void ClearEventData(int cg)
         {
-            EventData[cg].Clear();
+            //イベントデータは保持していないので何もしない
         }
 
         /// <summary>
@@ -190,9 +186,6 @@ namespace Labdaq7
         /// </summary>
         public static void AppendChannelData(int cg, int ch, double data, int option1, int option2)
         {
-            if (cg < 0 || cg >= CHANNELGROUP_MAX || ch < 0 || ch >= CHANNEL_MAX)
-                return;
-
             int n = DataChannel[cg, ch].DataNum;
             double[] buf = DataChannel[cg, ch].DataDbl;
             if (n >= buf.Length)
@@ -467,7 +460,15 @@ namespace Labdaq7
 
         public static void UpdateChannelGroupIntegral(int cg, int addmode, int inputCg, int inputCh)
         {
-            int unit = (DspFiler.IntegralConfig.IntegralMode == 0) ? MsrUnit.UT_VELOCITY : MsrUnit.UT_DISPLACE;
+            int unit;
+            if (DspFiler.IntegralConfig.IntegralMode == 0)
+            {
+                unit = MsrUnit.UT_VELOCITY;
+            }
+            else
+            {
+                unit = MsrUnit.UT_DISPLACE;
+            }
             int ch = PrepareUpdateChannel(cg, addmode, MsrUnit.GetDefaultSymbolName(cg, unit), GDataChannel[inputCg].DataNum);
             if (ch < 0)
                 return;
@@ -485,20 +486,10 @@ namespace Labdaq7
 
         public static void UpdateChannelGroupFft(int cg, int addmode, int inputCg, int inputCh)
         {
-            bool phase = (FftAnalyze.FftAnalyzeConfig.SpectrumMode == FftAnalyze.FFT_SPECTRUM_PHASE);
-            string unitName = phase ? MsrUnit.GetDefaultSymbolName(cg, MsrUnit.UT_PHASE) : DataChannel[inputCg, inputCh].UnitName;
-            int ch = PrepareUpdateChannel(cg, addmode, unitName, FftAnalyze.GetFftSize(DataChannel[inputCg, inputCh].DataNum) / 2);
+            int ch = PrepareUpdateChannel(cg, addmode, DataChannel[inputCg, inputCh].UnitName, FftAnalyze.GetFftSize(DataChannel[inputCg, inputCh].DataNum) / 2);
             if (ch < 0)
                 return;
-            if (phase)
-            {
-                DataChannel[cg, ch].Unit = MsrUnit.UT_PHASE;
-                DataChannel[cg, ch].UnitSymbol = MsrUnit.GetDefaultSymbolNo(cg, MsrUnit.UT_PHASE);
-            }
-            else
-            {
-                CopyChannelUnit(cg, ch, inputCg, inputCh);
-            }
+            CopyChannelUnit(cg, ch, inputCg, inputCh);
             FftAnalyze.FftChannelGroup(inputCg, inputCh, cg, ch);
         }
 
