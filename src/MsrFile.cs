@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
@@ -19,7 +18,7 @@ namespace Labdaq7
         public const int FILE_HANDLE_MAX = 32;      //読込ファイルテーブル数
         const string LABDAQ_FILE_ID = "Labdaq7 data file";
         const string TEXT_DATETIME_FMT = "yyyy/MM/dd HH:mm:ss.fff";
-        static readonly Encoding SJis = Encoding.GetEncoding("Shift_JIS");
+        static Encoding SJis = Encoding.GetEncoding("Shift_JIS");
 
         //******************************************************************
         //		印刷設定
@@ -37,27 +36,14 @@ namespace Labdaq7
             public double DateTimePitchSec;     //日時軸 秒/div
             public double DateTimeMmPitch;      //mm/div (>0)
         }
-        public static stPrintConfig PrintConfig = new stPrintConfig
-        {
-            Title = "",
-            TimeUnit = 3,                       //sec (UT_TIME の基本シンボル)
-            TimePitch = 1.0,
-            TimeMmPitch = 10.0,
-            FrequencyUnit = 0,                  //Hz (UT_FREQ の基本シンボル)
-            FrequencyPitch = 1.0,
-            FrequencyMmPitch = 10.0,
-            DateTimePitchIndex = MyCsBase.DEF_DATETIME_DIV,
-            DateTimePitchSec = MyCsBase.GetDateTimeDivValue(MyCsBase.DEF_DATETIME_DIV),
-            DateTimeMmPitch = 10.0,
-        };
+        public static stPrintConfig PrintConfig;
 
         //******************************************************************
         //		テキスト保存設定
         //******************************************************************
         public enum enumTextFileType
         {
-            Csv = 0,        //SheetCtrl.enumTextFileDelimiter と同じ順
-            Tab = 1,
+            Csv = 0,        //テキストは csv のみ
         }
         public struct stSaveTextConfig
         {
@@ -68,7 +54,7 @@ namespace Labdaq7
             public bool XDataSaveOn;            //X列 (経過時間) を保存
             public bool[] ChannelOn;            //保存するチャンネル (初期値 全て未選択)
         }
-        public static stSaveTextConfig SaveTextConfig = new stSaveTextConfig { ChannelOn = new bool[96] };
+        public static stSaveTextConfig SaveTextConfig;
 
         //******************************************************************
         //		読込ファイルテーブル
@@ -84,22 +70,40 @@ namespace Labdaq7
             public string[] Name;
             public string[] UnitName;
             public int[] DataNum;               //チャンネル毎データ数
-            public int Delimiter;               //text: 0 = ',' 1 = tab
             public bool XDataOn;                //text: X列あり, LabChart: 時間チャンネルあり
             public long DataOffset;             //dat, LabChart: データ開始byte, text: データ開始行
         }
-        public static stDataFileHeader[] LabdaqConfig = NewTable();
-        public static stDataFileHeader[] LoadTextConfig = NewTable();
-        public static stDataFileHeader[] MatlabHeader = NewTable();
-        public static stDataFileHeader[] LabChartHeader = NewTable();
-        public static stDataFileHeader[] EdfHdrBlockList = NewTable();
+        public static stDataFileHeader[] LabdaqConfig = new stDataFileHeader[FILE_HANDLE_MAX];
+        public static stDataFileHeader[] LoadTextConfig = new stDataFileHeader[FILE_HANDLE_MAX];
+        public static stDataFileHeader[] MatlabHeader = new stDataFileHeader[FILE_HANDLE_MAX];
+        public static stDataFileHeader[] LabChartHeader = new stDataFileHeader[FILE_HANDLE_MAX];
+        public static stDataFileHeader[] EdfHdrBlockList = new stDataFileHeader[FILE_HANDLE_MAX];
 
-        static stDataFileHeader[] NewTable()
+        //初期値 (呼出し元の設定より先に必要なのでここで設定)
+        static MsrFile()
         {
-            stDataFileHeader[] table = new stDataFileHeader[FILE_HANDLE_MAX];
-            for (int i = 0; i < FILE_HANDLE_MAX; i++)
-                table[i].handle = -1;
-            return table;
+            int i;
+            PrintConfig.Title = "";
+            PrintConfig.TimeUnit = 3;                   //sec (UT_TIME の基本シンボル)
+            PrintConfig.TimePitch = 1.0;
+            PrintConfig.TimeMmPitch = 10.0;
+            PrintConfig.FrequencyUnit = 0;              //Hz (UT_FREQ の基本シンボル)
+            PrintConfig.FrequencyPitch = 1.0;
+            PrintConfig.FrequencyMmPitch = 10.0;
+            PrintConfig.DateTimePitchIndex = MyCsBase.DEF_DATETIME_DIV;
+            PrintConfig.DateTimePitchSec = MyCsBase.GetDateTimeDivValue(MyCsBase.DEF_DATETIME_DIV);
+            PrintConfig.DateTimeMmPitch = 10.0;
+
+            SaveTextConfig.ChannelOn = new bool[96];
+
+            for (i = 0; i < FILE_HANDLE_MAX; i++)
+            {
+                LabdaqConfig[i].handle = -1;
+                LoadTextConfig[i].handle = -1;
+                MatlabHeader[i].handle = -1;
+                LabChartHeader[i].handle = -1;
+                EdfHdrBlockList[i].handle = -1;
+            }
         }
 
         static stDataFileHeader NewHeader(string fname, int chnum)
@@ -116,7 +120,8 @@ namespace Labdaq7
         //空きテーブルに登録してハンドルを返す (空きなし -1)
         static int Register(stDataFileHeader[] table, stDataFileHeader hdr)
         {
-            for (int i = 0; i < FILE_HANDLE_MAX; i++)
+            int i;
+            for (i = 0; i < FILE_HANDLE_MAX; i++)
             {
                 if (table[i].handle == -1)
                 {
@@ -130,8 +135,9 @@ namespace Labdaq7
 
         static int GetMaxDataNum(int cg)
         {
+            int ch;
             int max = 0;
-            for (int ch = 0; ch < MsrChannel.GDataChannel[cg].ChannelNum; ch++)
+            for (ch = 0; ch < MsrChannel.GDataChannel[cg].ChannelNum; ch++)
                 max = Math.Max(max, MsrChannel.DataChannel[cg, ch].DataNum);
             return max;
         }
@@ -148,25 +154,38 @@ namespace Labdaq7
         }
 
         //******************************************************************
-        //		テキスト (csv / tab)
+        //		テキスト (csv)
         //		StartTime,日時 / Interval,値,sec|Hz / XData,0|1 / 名前行 / 単位行 / データ行
         //******************************************************************
         public static bool AutoSaveDataTextFile(string fname, bool autoSave, int cgHandle)
         {
             // autoSave: 自動保存では MsrToolChannel[].AutoSaveOn のチャンネルも加える
+            int i, n, ch;
             int cg = cgHandle;
-            string dl = (SaveTextConfig.TextFileType == enumTextFileType.Tab) ? "\t" : ",";
             int digits = clsSaveDataFile.AutoSaveConfig.SaveTextPrecision;
-            bool freq = MsrChannel.GDataChannel[cg].CgType != 0;
             double interval = MsrChannel.GDataChannel[cg].Interval;
-            List<int> chs = new List<int>();
+            string xname, xunit, xfield;
+            int[] chs = new int[MsrChannel.CHANNEL_MAX];                //保存するチャンネル
+            string[] fields = new string[MsrChannel.CHANNEL_MAX];
+            int chCount = 0;
             int rows = 0;
             int chnum = Math.Min(SaveTextConfig.ChannelNum, MsrChannel.GDataChannel[cg].ChannelNum);
-            for (int ch = 0; ch < chnum; ch++)
+            if (MsrChannel.GDataChannel[cg].CgType != 0)
+            {
+                xname = "frequency";
+                xunit = "Hz";
+            }
+            else
+            {
+                xname = "elapsed time";
+                xunit = "sec";
+            }
+            for (ch = 0; ch < chnum; ch++)
             {
                 if (SaveTextConfig.ChannelOn[ch] || (autoSave && DaqControl.MsrToolChannel[ch].AutoSaveOn))
                 {
-                    chs.Add(ch);
+                    chs[chCount] = ch;
+                    chCount++;
                     rows = Math.Max(rows, MsrChannel.DataChannel[cg, ch].DataNum);
                 }
             }
@@ -175,39 +194,34 @@ namespace Labdaq7
             {
                 using (StreamWriter sw = new StreamWriter(fname, false, SJis))
                 {
-                    sw.WriteLine("StartTime" + dl + MsrChannel.GDataChannel[cg].StartTime.ToString(TEXT_DATETIME_FMT, CultureInfo.InvariantCulture));
-                    sw.WriteLine("Interval" + dl + interval.ToString("R") + dl + (freq ? "Hz" : "sec"));
-                    sw.WriteLine("XData" + dl + (SaveTextConfig.XDataSaveOn ? "1" : "0"));
-
-                    List<string> names = new List<string>();
-                    List<string> units = new List<string>();
+                    sw.WriteLine("StartTime," + MsrChannel.GDataChannel[cg].StartTime.ToString(TEXT_DATETIME_FMT, CultureInfo.InvariantCulture));
+                    sw.WriteLine("Interval," + interval.ToString("R") + "," + xunit);
                     if (SaveTextConfig.XDataSaveOn)
-                    {
-                        names.Add(freq ? "frequency" : "elapsed time");
-                        units.Add(freq ? "Hz" : "sec");
-                    }
-                    foreach (int ch in chs)
-                    {
-                        names.Add(MsrChannel.DataChannel[cg, ch].Name);
-                        units.Add(MsrChannel.GetChannelDataSymbol(cg, ch));
-                    }
-                    sw.WriteLine(string.Join(dl, names));
-                    sw.WriteLine(string.Join(dl, units));
+                        sw.WriteLine("XData,1");
+                    else
+                        sw.WriteLine("XData,0");
 
-                    List<string> fields = new List<string>();
-                    for (int i = 0; i < rows; i++)
+                    for (n = 0; n < chCount; n++)
+                        fields[n] = MsrChannel.DataChannel[cg, chs[n]].Name;
+                    WriteTextLine(sw, xname, fields, chCount);
+                    for (n = 0; n < chCount; n++)
+                        fields[n] = MsrChannel.GetChannelDataSymbol(cg, chs[n]);
+                    WriteTextLine(sw, xunit, fields, chCount);
+
+                    for (i = 0; i < rows; i++)
                     {
-                        fields.Clear();
-                        if (SaveTextConfig.XDataSaveOn)
-                            fields.Add(MyCsBase.FloatToStrByDigits(interval * i, digits));
-                        foreach (int ch in chs)
+                        for (n = 0; n < chCount; n++)
                         {
+                            ch = chs[n];
                             if (i < MsrChannel.DataChannel[cg, ch].DataNum)
-                                fields.Add(MyCsBase.FloatToStrByDigits(MsrChannel.DataChannel[cg, ch].DataDbl[i], digits));
+                                fields[n] = MyCsBase.FloatToStrByDigits(MsrChannel.DataChannel[cg, ch].DataDbl[i], digits);
                             else
-                                fields.Add("");
+                                fields[n] = "";
                         }
-                        sw.WriteLine(string.Join(dl, fields));
+                        xfield = "";
+                        if (SaveTextConfig.XDataSaveOn)
+                            xfield = MyCsBase.FloatToStrByDigits(interval * i, digits);
+                        WriteTextLine(sw, xfield, fields, chCount);
                     }
                 }
             }
@@ -218,25 +232,42 @@ namespace Labdaq7
             return true;
         }
 
+        //csv 1行 (X列は XDataSaveOn の時だけ)
+        static void WriteTextLine(StreamWriter sw, string xfield, string[] fields, int count)
+        {
+            int n;
+            if (SaveTextConfig.XDataSaveOn)
+                sw.Write(xfield);
+            for (n = 0; n < count; n++)
+            {
+                if (n > 0 || SaveTextConfig.XDataSaveOn)
+                    sw.Write(',');
+                sw.Write(fields[n]);
+            }
+            sw.WriteLine();
+        }
+
         /// <summary>
         /// Reads the header of a text file written by AutoSaveDataTextFile into a free
         /// LoadTextConfig entry. Returns the handle, or -1 for a missing or malformed file.
         /// </summary>
         public static int OpenTextFile(string fname)
         {
+            int i, ch, x, chnum;
+            string[] lines, f0, f1, f2, names, units, f;
             stDataFileHeader hdr;
             try
             {
-                string[] lines = File.ReadAllLines(fname, SJis);
-                int dl = lines[0].StartsWith("StartTime\t") ? 1 : 0;
-                char dc = (dl == 1) ? '\t' : ',';
-                string[] f0 = lines[0].Split(dc);
-                string[] f1 = lines[1].Split(dc);
-                string[] f2 = lines[2].Split(dc);
-                string[] names = lines[3].Split(dc);
-                string[] units = lines[4].Split(dc);
-                int x = (f2[1] == "1") ? 1 : 0;
-                int chnum = names.Length - x;
+                lines = File.ReadAllLines(fname, SJis);
+                f0 = lines[0].Split(',');
+                f1 = lines[1].Split(',');
+                f2 = lines[2].Split(',');
+                names = lines[3].Split(',');
+                units = lines[4].Split(',');
+                x = 0;
+                if (f2[1] == "1")
+                    x = 1;
+                chnum = names.Length - x;
                 if (f0[0] != "StartTime" || f1[0] != "Interval" || f2[0] != "XData"
                     || chnum < 1 || chnum > MsrChannel.CHANNEL_MAX || units.Length != names.Length)
                     return -1;
@@ -244,19 +275,19 @@ namespace Labdaq7
                 hdr = NewHeader(fname, chnum);
                 hdr.StartTime = DateTime.ParseExact(f0[1], TEXT_DATETIME_FMT, CultureInfo.InvariantCulture);
                 hdr.Interval = double.Parse(f1[1]);
-                hdr.CgType = (f1[2] == "Hz") ? 1 : 0;
-                hdr.Delimiter = dl;
+                if (f1[2] == "Hz")
+                    hdr.CgType = 1;
                 hdr.XDataOn = (x == 1);
                 hdr.DataOffset = 5;
-                for (int ch = 0; ch < chnum; ch++)
+                for (ch = 0; ch < chnum; ch++)
                 {
                     hdr.Name[ch] = names[x + ch];
                     hdr.UnitName[ch] = units[x + ch];
                 }
-                for (int i = 5; i < lines.Length; i++)
+                for (i = 5; i < lines.Length; i++)
                 {
-                    string[] f = lines[i].Split(dc);
-                    for (int ch = 0; ch < chnum; ch++)
+                    f = lines[i].Split(',');
+                    for (ch = 0; ch < chnum; ch++)
                         if (x + ch < f.Length && f[x + ch] != "")
                             hdr.DataNum[ch]++;
                 }
@@ -270,17 +301,20 @@ namespace Labdaq7
 
         public static bool LoadDataTextFile(int handle, int cgHandle, out int rowNum)
         {
+            int i, ch;
+            string[] lines, f;
             stDataFileHeader hdr = LoadTextConfig[handle];
-            char dc = (hdr.Delimiter == 1) ? '\t' : ',';
-            int x = hdr.XDataOn ? 1 : 0;
+            int x = 0;
+            if (hdr.XDataOn)
+                x = 1;
             rowNum = 0;
             try
             {
-                string[] lines = File.ReadAllLines(hdr.FileName, SJis);
-                for (int i = (int)hdr.DataOffset; i < lines.Length; i++)
+                lines = File.ReadAllLines(hdr.FileName, SJis);
+                for (i = (int)hdr.DataOffset; i < lines.Length; i++)
                 {
-                    string[] f = lines[i].Split(dc);
-                    for (int ch = 0; ch < hdr.ChannelNum; ch++)
+                    f = lines[i].Split(',');
+                    for (ch = 0; ch < hdr.ChannelNum; ch++)
                         if (x + ch < f.Length && f[x + ch] != "")
                             MsrChannel.AppendChannelData(cgHandle, ch, double.Parse(f[x + ch]), 0, 0);
                     rowNum++;
@@ -295,26 +329,23 @@ namespace Labdaq7
 
         //******************************************************************
         //		独自バイナリ dat
-        //		MyCsBase バッファ: ID, [byte数+TlDevice設定], [byte数+DaqControl設定],
-        //		CgType, Interval, StartTime, ChannelNum, ch毎(名前, 単位, データ数)
+        //		MyCsBase バッファ: ID, CgType, Interval, StartTime, ChannelNum, ch毎(名前, 単位, データ数)
         //		続いて ch 順に double データ
         //******************************************************************
         public static bool SaveLaBDAQDataFile(string fname, int cgHandle)
         {
+            int i, ch;
             int cg = cgHandle;
             int chnum = MsrChannel.GDataChannel[cg].ChannelNum;
             try
             {
                 MyCsBase.StartSaveByte();
                 MyCsBase.StringToBinary(LABDAQ_FILE_ID);
-                // 測定条件の記録 (MsrUnit の単位表は Binarybuff に収まらないので入れない)
-                ConfigBlockToBinary(TlDevice.ConfigToBytebuff);
-                ConfigBlockToBinary(DaqControl.ConfigToBytebuff);
                 MyCsBase.IntToBinary(MsrChannel.GDataChannel[cg].CgType);
                 MyCsBase.DoubleToBinary(MsrChannel.GDataChannel[cg].Interval);
                 MyCsBase.DateTimeToBinary(MsrChannel.GDataChannel[cg].StartTime);
                 MyCsBase.IntToBinary(chnum);
-                for (int ch = 0; ch < chnum; ch++)
+                for (ch = 0; ch < chnum; ch++)
                 {
                     MyCsBase.StringToBinary(MsrChannel.DataChannel[cg, ch].Name);
                     MyCsBase.StringToBinary(MsrChannel.GetChannelDataSymbol(cg, ch));
@@ -324,8 +355,8 @@ namespace Labdaq7
                 using (BinaryWriter bw = new BinaryWriter(File.Create(fname)))
                 {
                     bw.Write(MyCsBase.Binarybuff, 0, MyCsBase.SaveByteCount);
-                    for (int ch = 0; ch < chnum; ch++)
-                        for (int i = 0; i < MsrChannel.DataChannel[cg, ch].DataNum; i++)
+                    for (ch = 0; ch < chnum; ch++)
+                        for (i = 0; i < MsrChannel.DataChannel[cg, ch].DataNum; i++)
                             bw.Write(MsrChannel.DataChannel[cg, ch].DataDbl[i]);
                 }
             }
@@ -336,27 +367,19 @@ namespace Labdaq7
             return true;
         }
 
-        //byte数 (後から書込) + 設定ブロック
-        static void ConfigBlockToBinary(Func<int> configToBytebuff)
-        {
-            int pos = MyCsBase.SaveByteCount;
-            MyCsBase.IntToBinary(0);
-            int bytes = configToBytebuff();
-            BitConverter.GetBytes(bytes).CopyTo(MyCsBase.Binarybuff, pos);
-        }
-
         /// <summary>
         /// Reads the header of a dat file written by SaveLaBDAQDataFile into a free LabdaqConfig
-        /// entry. The recorded device settings are skipped, not restored. Returns the handle, or
-        /// -1 for a missing or malformed file.
+        /// entry. Returns the handle, or -1 for a missing or malformed file.
         /// </summary>
         public static int OpenLabdaqFile(string fname)
         {
+            int ch, n, cgType, chnum;
+            double interval;
+            DateTime startTime;
             stDataFileHeader hdr;
             try
             {
                 int len = 0;
-                int n;
                 using (FileStream fs = File.OpenRead(fname))
                 {
                     while (len < MyCsBase.BINARY_BUFF_MAX && (n = fs.Read(MyCsBase.Binarybuff, len, MyCsBase.BINARY_BUFF_MAX - len)) > 0)
@@ -365,22 +388,17 @@ namespace Labdaq7
                 MyCsBase.StartLoadByte();
                 if (len < 128 || MyCsBase.StringFromBinary() != LABDAQ_FILE_ID)
                     return -1;
-                for (int i = 0; i < 2; i++)
-                {
-                    n = MyCsBase.IntFromBinary();       //TlDevice設定, DaqControl設定 は読み飛ばす
-                    MyCsBase.LoadByteCount += n;
-                }
-                int cgType = MyCsBase.IntFromBinary();
-                double interval = MyCsBase.DoubleFromBinary();
-                DateTime startTime = MyCsBase.DateTimeFromBinary();
-                int chnum = MyCsBase.IntFromBinary();
+                cgType = MyCsBase.IntFromBinary();
+                interval = MyCsBase.DoubleFromBinary();
+                startTime = MyCsBase.DateTimeFromBinary();
+                chnum = MyCsBase.IntFromBinary();
                 if (chnum < 1 || chnum > MsrChannel.CHANNEL_MAX)
                     return -1;
                 hdr = NewHeader(fname, chnum);
                 hdr.CgType = cgType;
                 hdr.Interval = interval;
                 hdr.StartTime = startTime;
-                for (int ch = 0; ch < chnum; ch++)
+                for (ch = 0; ch < chnum; ch++)
                 {
                     hdr.Name[ch] = MyCsBase.StringFromBinary();
                     hdr.UnitName[ch] = MyCsBase.StringFromBinary();
@@ -399,14 +417,15 @@ namespace Labdaq7
 
         public static bool LoadDataLabdaqFile(int handle, int cgHandle)
         {
+            int i, ch;
             stDataFileHeader hdr = LabdaqConfig[handle];
             try
             {
                 using (BinaryReader br = new BinaryReader(File.OpenRead(hdr.FileName)))
                 {
                     br.BaseStream.Seek(hdr.DataOffset, SeekOrigin.Begin);
-                    for (int ch = 0; ch < hdr.ChannelNum; ch++)
-                        for (int i = 0; i < hdr.DataNum[ch]; i++)
+                    for (ch = 0; ch < hdr.ChannelNum; ch++)
+                        for (i = 0; i < hdr.DataNum[ch]; i++)
                             MsrChannel.AppendChannelData(cgHandle, ch, br.ReadDouble(), 0, 0);
                 }
             }
@@ -431,9 +450,11 @@ namespace Labdaq7
         const int MI_UTF16 = 17;
         const int MX_CHAR_CLASS = 4;
         const int MX_DOUBLE_CLASS = 6;
+        const int MAT_VAR_MAX = 32;     //読込む mat 変数の最大数
 
-        class MatVar
+        struct stMatVar
         {
+            public string Name;
             public int Rows;
             public int Cols;
             public double[] Re;         //列優先 (文字は文字コード)
@@ -441,6 +462,7 @@ namespace Labdaq7
 
         public static bool SaveDataMatlabFile(string fname, int matVersion, int cgHandle)
         {
+            int i, ch;
             int cg = cgHandle;
             int chnum = MsrChannel.GDataChannel[cg].ChannelNum;
             int rows = GetMaxDataNum(cg);
@@ -449,25 +471,35 @@ namespace Labdaq7
             double[] datanum = new double[chnum];
             string[] names = new string[chnum];
             string[] units = new string[chnum];
+            string xunit = "sec";
+            byte[] head;
+            string text;
+            if (MsrChannel.GDataChannel[cg].CgType != 0)
+                xunit = "Hz";
             try
             {
-                for (int ch = 0; ch < chnum; ch++)
+                for (ch = 0; ch < chnum; ch++)
                 {
                     datanum[ch] = MsrChannel.DataChannel[cg, ch].DataNum;
                     names[ch] = MsrChannel.DataChannel[cg, ch].Name;
                     units[ch] = MsrChannel.GetChannelDataSymbol(cg, ch);
-                    for (int i = 0; i < MsrChannel.DataChannel[cg, ch].DataNum; i++)
+                    for (i = 0; i < MsrChannel.DataChannel[cg, ch].DataNum; i++)
                         data[ch * rows + i] = MsrChannel.DataChannel[cg, ch].DataDbl[i];
                 }
                 using (BinaryWriter bw = new BinaryWriter(File.Create(fname)))
                 {
                     if (matVersion == 1)
                     {
-                        byte[] head = new byte[128];
-                        string text = "MATLAB 5.0 MAT-file, Platform: PCWIN64, Created on: "
+                        head = new byte[128];
+                        text = "MATLAB 5.0 MAT-file, Platform: PCWIN64, Created on: "
                             + DateTime.Now.ToString("ddd MMM dd HH:mm:ss yyyy", CultureInfo.InvariantCulture);
-                        for (int i = 0; i < 116; i++)
-                            head[i] = (byte)((i < text.Length) ? text[i] : ' ');
+                        for (i = 0; i < 116; i++)
+                        {
+                            if (i < text.Length)
+                                head[i] = (byte)text[i];
+                            else
+                                head[i] = (byte)' ';
+                        }
                         head[125] = 0x01;       //version 0x0100
                         head[126] = (byte)'I';
                         head[127] = (byte)'M';
@@ -475,7 +507,7 @@ namespace Labdaq7
                     }
                     WriteMatVar(bw, matVersion, "interval", 1, 1, new double[] { MsrChannel.GDataChannel[cg].Interval }, false);
                     WriteMatVar(bw, matVersion, "starttime", 1, 6, new double[] { st.Year, st.Month, st.Day, st.Hour, st.Minute, GetSecond(st) }, false);
-                    WriteMatText(bw, matVersion, "xunit", new string[] { (MsrChannel.GDataChannel[cg].CgType != 0) ? "Hz" : "sec" });
+                    WriteMatText(bw, matVersion, "xunit", new string[] { xunit });
                     WriteMatText(bw, matVersion, "names", names);
                     WriteMatText(bw, matVersion, "units", units);
                     WriteMatVar(bw, matVersion, "datanum", 1, chnum, datanum, false);
@@ -492,13 +524,22 @@ namespace Labdaq7
         //文字列配列を空白詰めの char 行列で書く
         static void WriteMatText(BinaryWriter bw, int version, string name, string[] str)
         {
+            int r, c;
             int cols = 0;
-            foreach (string s in str)
-                cols = Math.Max(cols, s.Length);
-            double[] re = new double[str.Length * cols];
-            for (int r = 0; r < str.Length; r++)
-                for (int c = 0; c < cols; c++)
-                    re[c * str.Length + r] = (c < str[r].Length) ? str[r][c] : ' ';
+            double[] re;
+            for (r = 0; r < str.Length; r++)
+                cols = Math.Max(cols, str[r].Length);
+            re = new double[str.Length * cols];
+            for (r = 0; r < str.Length; r++)
+            {
+                for (c = 0; c < cols; c++)
+                {
+                    if (c < str[r].Length)
+                        re[c * str.Length + r] = str[r][c];
+                    else
+                        re[c * str.Length + r] = ' ';
+                }
+            }
             WriteMatVar(bw, version, name, str.Length, cols, re, true);
         }
 
@@ -509,31 +550,45 @@ namespace Labdaq7
 
         static void WriteMatVar(BinaryWriter bw, int version, string name, int rows, int cols, double[] re, bool isChar)
         {
+            int i, mopt, mxClass, miType, dataLen;
             byte[] nameBytes = Encoding.ASCII.GetBytes(name);
+            if (isChar)
+            {
+                mopt = 1;
+                mxClass = MX_CHAR_CLASS;
+                miType = MI_UINT16;
+                dataLen = re.Length * 2;
+            }
+            else
+            {
+                mopt = 0;
+                mxClass = MX_DOUBLE_CLASS;
+                miType = MI_DOUBLE;
+                dataLen = re.Length * 8;
+            }
             if (version == 0)
             {
                 // Level 4: type(MOPT) mrows ncols imagf namlen, 名前+NUL, 列優先 double
-                bw.Write(isChar ? 1 : 0);
+                bw.Write(mopt);
                 bw.Write(rows);
                 bw.Write(cols);
                 bw.Write(0);
                 bw.Write(nameBytes.Length + 1);
                 bw.Write(nameBytes);
                 bw.Write((byte)0);
-                foreach (double d in re)
-                    bw.Write(d);
+                for (i = 0; i < re.Length; i++)
+                    bw.Write(re[i]);
                 return;
             }
 
             // Level 5: miMATRIX (flags, dims, name, real) を zlib 圧縮して miCOMPRESSED に入れる
-            int dataLen = re.Length * (isChar ? 2 : 8);
             MemoryStream ms = new MemoryStream();
             BinaryWriter mw = new BinaryWriter(ms);
             mw.Write(MI_MATRIX);
             mw.Write(16 + 16 + 8 + Pad8(nameBytes.Length) + 8 + Pad8(dataLen));
             mw.Write(MI_UINT32);
             mw.Write(8);
-            mw.Write(isChar ? MX_CHAR_CLASS : MX_DOUBLE_CLASS);
+            mw.Write(mxClass);
             mw.Write(0);
             mw.Write(MI_INT32);
             mw.Write(8);
@@ -543,14 +598,14 @@ namespace Labdaq7
             mw.Write(nameBytes.Length);
             mw.Write(nameBytes);
             mw.Write(new byte[Pad8(nameBytes.Length) - nameBytes.Length]);
-            mw.Write(isChar ? MI_UINT16 : MI_DOUBLE);
+            mw.Write(miType);
             mw.Write(dataLen);
-            foreach (double d in re)
+            for (i = 0; i < re.Length; i++)
             {
                 if (isChar)
-                    mw.Write((ushort)d);
+                    mw.Write((ushort)re[i]);
                 else
-                    mw.Write(d);
+                    mw.Write(re[i]);
             }
             mw.Write(new byte[Pad8(dataLen) - dataLen]);
             mw.Flush();
@@ -564,40 +619,42 @@ namespace Labdaq7
         //zlib = ヘッダ 78 9C + deflate + Adler-32 (big endian)
         static byte[] ZlibCompress(byte[] src)
         {
+            int i;
             MemoryStream ms = new MemoryStream();
             ms.WriteByte(0x78);
             ms.WriteByte(0x9C);
             using (DeflateStream ds = new DeflateStream(ms, CompressionMode.Compress, true))
                 ds.Write(src, 0, src.Length);
             uint a = 1, b = 0;
-            foreach (byte x in src)
+            for (i = 0; i < src.Length; i++)
             {
-                a = (a + x) % 65521;
+                a = (a + src[i]) % 65521;
                 b = (b + a) % 65521;
             }
             uint adler = (b << 16) | a;
-            for (int i = 3; i >= 0; i--)
+            for (i = 3; i >= 0; i--)
                 ms.WriteByte((byte)(adler >> (8 * i)));
             return ms.ToArray();
         }
 
-        //mat ファイルの数値・文字変数を読む (形式違いは例外)
-        static Dictionary<string, MatVar> ReadMatFile(string fname)
+        //mat ファイルの数値・文字変数を vars に読み, 変数の数を返す (形式違いは例外)
+        static int ReadMatFile(string fname, stMatVar[] vars)
         {
+            int i, p, type, len, imagf, namlen;
+            int num = 0;
+            byte[] inner;
+            stMatVar v;
             byte[] b = File.ReadAllBytes(fname);
-            Dictionary<string, MatVar> vars = new Dictionary<string, MatVar>();
-            int p;
             if (b.Length >= 128 && b[126] == 'I' && b[127] == 'M')
             {
                 p = 128;
                 while (p + 8 <= b.Length)
                 {
-                    int type = BitConverter.ToInt32(b, p);
-                    int len = BitConverter.ToInt32(b, p + 4);
+                    type = BitConverter.ToInt32(b, p);
+                    len = BitConverter.ToInt32(b, p + 4);
                     p += 8;
                     if (type == MI_COMPRESSED)
                     {
-                        byte[] inner;
                         using (MemoryStream outMs = new MemoryStream())
                         using (DeflateStream ds = new DeflateStream(new MemoryStream(b, p + 2, len - 2), CompressionMode.Decompress))
                         {
@@ -605,40 +662,72 @@ namespace Labdaq7
                             inner = outMs.ToArray();
                         }
                         if (BitConverter.ToInt32(inner, 0) == MI_MATRIX)
-                            ReadMatMatrix(inner, 8, vars);
+                            num = ReadMatMatrix(inner, 8, vars, num);
                         p += len;
                     }
                     else
                     {
                         if (type == MI_MATRIX)
-                            ReadMatMatrix(b, p, vars);
+                            num = ReadMatMatrix(b, p, vars, num);
                         p += Pad8(len);
                     }
                 }
-                return vars;
+                return num;
             }
 
             // Level 4 (little endian, double, 実数のみ)
             p = 0;
             while (p < b.Length)
             {
-                MatVar v = new MatVar();
-                int type = BitConverter.ToInt32(b, p);
+                v = new stMatVar();
+                type = BitConverter.ToInt32(b, p);
                 v.Rows = BitConverter.ToInt32(b, p + 4);
                 v.Cols = BitConverter.ToInt32(b, p + 8);
-                int imagf = BitConverter.ToInt32(b, p + 12);
-                int namlen = BitConverter.ToInt32(b, p + 16);
+                imagf = BitConverter.ToInt32(b, p + 12);
+                namlen = BitConverter.ToInt32(b, p + 16);
                 if ((type != 0 && type != 1) || imagf != 0 || v.Rows < 0 || v.Cols < 0 || namlen < 1
                     || (long)v.Rows * v.Cols * 8 + namlen > b.Length - p - 20)
                     throw new InvalidDataException();
-                string name = Encoding.ASCII.GetString(b, p + 20, namlen - 1);
+                v.Name = Encoding.ASCII.GetString(b, p + 20, namlen - 1);
                 p += 20 + namlen;
                 v.Re = new double[v.Rows * v.Cols];
-                for (int i = 0; i < v.Re.Length; i++, p += 8)
+                for (i = 0; i < v.Re.Length; i++, p += 8)
                     v.Re[i] = BitConverter.ToDouble(b, p);
-                vars[name] = v;
+                num = SetMatVar(vars, num, v);
             }
-            return vars;
+            return num;
+        }
+
+        //同じ名前は置き換え, 新しい名前は追加 (MAT_VAR_MAX を超える分は読まない). 変数の数を返す
+        static int SetMatVar(stMatVar[] vars, int num, stMatVar v)
+        {
+            int i;
+            for (i = 0; i < num; i++)
+            {
+                if (vars[i].Name == v.Name)
+                {
+                    vars[i] = v;
+                    return num;
+                }
+            }
+            if (num < MAT_VAR_MAX)
+            {
+                vars[num] = v;
+                num++;
+            }
+            return num;
+        }
+
+        //名前で変数を探す (無ければ例外)
+        static stMatVar GetMatVar(stMatVar[] vars, int num, string name)
+        {
+            int i;
+            for (i = 0; i < num; i++)
+            {
+                if (vars[i].Name == name)
+                    return vars[i];
+            }
+            throw new InvalidDataException();
         }
 
         //Level 5 のタグ (small data element 形式も)
@@ -658,25 +747,25 @@ namespace Labdaq7
             return type;
         }
 
-        //miMATRIX の中身 (p = 最初のサブ要素) の実数・文字 2次元配列を読む
-        static void ReadMatMatrix(byte[] b, int p, Dictionary<string, MatVar> vars)
+        //miMATRIX の中身 (p = 最初のサブ要素) の実数・文字 2次元配列を読み, 変数の数を返す
+        static int ReadMatMatrix(byte[] b, int p, stMatVar[] vars, int num)
         {
-            int len, d;
-            MatVar v = new MatVar();
+            int i, len, d, cls, type;
+            stMatVar v = new stMatVar();
             ReadMatTag(b, ref p, out len, out d);
-            int cls = b[d];
+            cls = b[d];
             if (cls != MX_DOUBLE_CLASS && cls != MX_CHAR_CLASS)
-                return;
+                return num;
             ReadMatTag(b, ref p, out len, out d);
             if (len != 8)
-                return;
+                return num;
             v.Rows = BitConverter.ToInt32(b, d);
             v.Cols = BitConverter.ToInt32(b, d + 4);
             ReadMatTag(b, ref p, out len, out d);
-            string name = Encoding.ASCII.GetString(b, d, len);
-            int type = ReadMatTag(b, ref p, out len, out d);
+            v.Name = Encoding.ASCII.GetString(b, d, len);
+            type = ReadMatTag(b, ref p, out len, out d);
             v.Re = new double[v.Rows * v.Cols];
-            for (int i = 0; i < v.Re.Length; i++)
+            for (i = 0; i < v.Re.Length; i++)
             {
                 if (type == MI_DOUBLE)
                     v.Re[i] = BitConverter.ToDouble(b, d + 8 * i);
@@ -685,14 +774,15 @@ namespace Labdaq7
                 else
                     throw new InvalidDataException();
             }
-            vars[name] = v;
+            return SetMatVar(vars, num, v);
         }
 
         //char 行列の1行 (末尾空白除く)
-        static string GetMatText(MatVar v, int row)
+        static string GetMatText(stMatVar v, int row)
         {
+            int c;
             StringBuilder sb = new StringBuilder();
-            for (int c = 0; c < v.Cols; c++)
+            for (c = 0; c < v.Cols; c++)
                 sb.Append((char)v.Re[c * v.Rows + row]);
             return sb.ToString().TrimEnd(' ');
         }
@@ -703,24 +793,32 @@ namespace Labdaq7
         /// </summary>
         public static int OpenMatlabFile(string fname)
         {
+            int ch, num, chnum;
+            double[] t;
+            stMatVar[] vars = new stMatVar[MAT_VAR_MAX];
+            stMatVar datanum, data, names, units;
             stDataFileHeader hdr;
             try
             {
-                Dictionary<string, MatVar> vars = ReadMatFile(fname);
-                MatVar datanum = vars["datanum"];
-                int chnum = datanum.Re.Length;
-                if (chnum < 1 || chnum > MsrChannel.CHANNEL_MAX || vars["data"].Cols != chnum)
+                num = ReadMatFile(fname, vars);
+                datanum = GetMatVar(vars, num, "datanum");
+                data = GetMatVar(vars, num, "data");
+                chnum = datanum.Re.Length;
+                if (chnum < 1 || chnum > MsrChannel.CHANNEL_MAX || data.Cols != chnum)
                     return -1;
                 hdr = NewHeader(fname, chnum);
-                hdr.Interval = vars["interval"].Re[0];
-                double[] t = vars["starttime"].Re;
+                hdr.Interval = GetMatVar(vars, num, "interval").Re[0];
+                t = GetMatVar(vars, num, "starttime").Re;
                 hdr.StartTime = MakeDateTime((int)t[0], (int)t[1], (int)t[2], (int)t[3], (int)t[4], t[5]);
-                hdr.CgType = (GetMatText(vars["xunit"], 0) == "Hz") ? 1 : 0;
-                for (int ch = 0; ch < chnum; ch++)
+                if (GetMatText(GetMatVar(vars, num, "xunit"), 0) == "Hz")
+                    hdr.CgType = 1;
+                names = GetMatVar(vars, num, "names");
+                units = GetMatVar(vars, num, "units");
+                for (ch = 0; ch < chnum; ch++)
                 {
-                    hdr.Name[ch] = GetMatText(vars["names"], ch);
-                    hdr.UnitName[ch] = GetMatText(vars["units"], ch);
-                    hdr.DataNum[ch] = Math.Min((int)datanum.Re[ch], vars["data"].Rows);
+                    hdr.Name[ch] = GetMatText(names, ch);
+                    hdr.UnitName[ch] = GetMatText(units, ch);
+                    hdr.DataNum[ch] = Math.Min((int)datanum.Re[ch], data.Rows);
                 }
             }
             catch (Exception)
@@ -732,12 +830,16 @@ namespace Labdaq7
 
         public static bool LoadDataMatlabFile(int handle, int cgHandle)
         {
+            int i, ch, num;
+            stMatVar[] vars = new stMatVar[MAT_VAR_MAX];
+            stMatVar data;
             stDataFileHeader hdr = MatlabHeader[handle];
             try
             {
-                MatVar data = ReadMatFile(hdr.FileName)["data"];
-                for (int ch = 0; ch < hdr.ChannelNum; ch++)
-                    for (int i = 0; i < hdr.DataNum[ch]; i++)
+                num = ReadMatFile(hdr.FileName, vars);
+                data = GetMatVar(vars, num, "data");
+                for (ch = 0; ch < hdr.ChannelNum; ch++)
+                    for (i = 0; i < hdr.DataNum[ch]; i++)
                         MsrChannel.AppendChannelData(cgHandle, ch, data.Re[ch * data.Rows + i], 0, 0);
             }
             catch (Exception)
@@ -753,11 +855,15 @@ namespace Labdaq7
         //******************************************************************
         public static bool SaveDataLabChartFile(string fname, int xMode, int cgHandle)
         {
+            int i, ch;
             int cg = cgHandle;
             int chnum = MsrChannel.GDataChannel[cg].ChannelNum;
             int rows = GetMaxDataNum(cg);
             double interval = MsrChannel.GDataChannel[cg].Interval;
             DateTime st = MsrChannel.GDataChannel[cg].StartTime;
+            int timeChannel = 0;
+            if (xMode == 0)
+                timeChannel = 1;
             try
             {
                 using (BinaryWriter bw = new BinaryWriter(File.Create(fname)))
@@ -774,9 +880,9 @@ namespace Labdaq7
                     bw.Write(0.0);                      //trigger
                     bw.Write(chnum);
                     bw.Write(rows);                     //SamplesPerChannel
-                    bw.Write((xMode == 0) ? 1 : 0);     //TimeChannel
+                    bw.Write(timeChannel);              //TimeChannel
                     bw.Write(1);                        //DataFormat 1 = double
-                    for (int ch = 0; ch < chnum; ch++)
+                    for (ch = 0; ch < chnum; ch++)
                     {
                         bw.Write(GetFixedBytes(MsrChannel.DataChannel[cg, ch].Name, 32));
                         bw.Write(GetFixedBytes(MsrChannel.GetChannelDataSymbol(cg, ch), 32));
@@ -785,13 +891,18 @@ namespace Labdaq7
                         bw.Write(MsrChannel.DataChannel[cg, ch].DataMax);
                         bw.Write(MsrChannel.DataChannel[cg, ch].DataMin);
                     }
-                    for (int i = 0; i < rows; i++)
+                    for (i = 0; i < rows; i++)
                     {
                         if (xMode == 0)
                             bw.Write(interval * i);
                         // データ数の少ないチャンネルは 0 で埋める
-                        for (int ch = 0; ch < chnum; ch++)
-                            bw.Write((i < MsrChannel.DataChannel[cg, ch].DataNum) ? MsrChannel.DataChannel[cg, ch].DataDbl[i] : 0.0);
+                        for (ch = 0; ch < chnum; ch++)
+                        {
+                            if (i < MsrChannel.DataChannel[cg, ch].DataNum)
+                                bw.Write(MsrChannel.DataChannel[cg, ch].DataDbl[i]);
+                            else
+                                bw.Write(0.0);
+                        }
                     }
                 }
             }
@@ -813,8 +924,13 @@ namespace Labdaq7
 
         static string GetStringFromFixedBytes(byte[] bytes)
         {
-            int n = Array.IndexOf(bytes, (byte)0);
-            return SJis.GetString(bytes, 0, (n < 0) ? bytes.Length : n);
+            int n;
+            for (n = 0; n < bytes.Length; n++)
+            {
+                if (bytes[n] == 0)
+                    break;
+            }
+            return SJis.GetString(bytes, 0, n);
         }
 
         /// <summary>
@@ -823,6 +939,8 @@ namespace Labdaq7
         /// </summary>
         public static int OpenLabChartFile(string fname)
         {
+            int ch, y, mo, d, h, mi, chnum, samples, timeChannel, format;
+            double interval, sec;
             stDataFileHeader hdr;
             try
             {
@@ -830,21 +948,25 @@ namespace Labdaq7
                 {
                     if (Encoding.ASCII.GetString(br.ReadBytes(4)) != "CFWB" || br.ReadInt32() != 1)
                         return -1;
-                    double interval = br.ReadDouble();
-                    int y = br.ReadInt32(), mo = br.ReadInt32(), d = br.ReadInt32(), h = br.ReadInt32(), mi = br.ReadInt32();
-                    double sec = br.ReadDouble();
+                    interval = br.ReadDouble();
+                    y = br.ReadInt32();
+                    mo = br.ReadInt32();
+                    d = br.ReadInt32();
+                    h = br.ReadInt32();
+                    mi = br.ReadInt32();
+                    sec = br.ReadDouble();
                     br.ReadDouble();                    //trigger
-                    int chnum = br.ReadInt32();
-                    int samples = br.ReadInt32();
-                    int timeChannel = br.ReadInt32();
-                    int format = br.ReadInt32();
+                    chnum = br.ReadInt32();
+                    samples = br.ReadInt32();
+                    timeChannel = br.ReadInt32();
+                    format = br.ReadInt32();
                     if (chnum < 1 || chnum > MsrChannel.CHANNEL_MAX || samples < 0 || format != 1)
                         return -1;
                     hdr = NewHeader(fname, chnum);
                     hdr.Interval = interval;
                     hdr.StartTime = MakeDateTime(y, mo, d, h, mi, sec);
                     hdr.XDataOn = (timeChannel == 1);
-                    for (int ch = 0; ch < chnum; ch++)
+                    for (ch = 0; ch < chnum; ch++)
                     {
                         hdr.Name[ch] = GetStringFromFixedBytes(br.ReadBytes(32));
                         hdr.UnitName[ch] = GetStringFromFixedBytes(br.ReadBytes(32));
@@ -863,17 +985,18 @@ namespace Labdaq7
 
         public static bool LoadDataLabChartFile(int handle, int cgHandle)
         {
+            int i, ch;
             stDataFileHeader hdr = LabChartHeader[handle];
             try
             {
                 using (BinaryReader br = new BinaryReader(File.OpenRead(hdr.FileName)))
                 {
                     br.BaseStream.Seek(hdr.DataOffset, SeekOrigin.Begin);
-                    for (int i = 0; i < hdr.DataNum[0]; i++)
+                    for (i = 0; i < hdr.DataNum[0]; i++)
                     {
                         if (hdr.XDataOn)
                             br.ReadDouble();
-                        for (int ch = 0; ch < hdr.ChannelNum; ch++)
+                        for (ch = 0; ch < hdr.ChannelNum; ch++)
                             MsrChannel.AppendChannelData(cgHandle, ch, br.ReadDouble(), 0, 0);
                     }
                 }
