@@ -24,10 +24,16 @@ namespace Labdaq7
         public fmSetDigitalWindow(int gp, int gr, int gch)
             : base(gp, gr, gch, "デジタル表示設定")
         {
+        }
+
+        protected override void CreateControls()
+        {
+            int ch;
+
             chkChannel = NewChannelChecks();
-            foreach (CheckBox chk in chkChannel)
+            for (ch = 0; ch < chkChannel.Length; ch++)
             {
-                AddRow(chk);
+                AddRow(new Control[] { chkChannel[ch] });
             }
             nudColumn = AddNumber("表示列数", 1, 10, grcon.XDivNum);
             chkAutoFont = AddCheck("文字サイズを自動で決める", grcon.DigitalValueOn == 1);
@@ -36,14 +42,20 @@ namespace Labdaq7
             btnNameColor = AddColor("名前・単位の色", grcon.LChannnelDraw[0].MarkerColor);
             btnValueColor = AddColor("値の色", grcon.LChannnelDraw[0].LineColor);
             btnBackColor = AddColor("背景色", grcon.BackColor);
-            AddOkCancel();
         }
 
         protected override void StoreConfig()
         {
             StoreChannelList(chkChannel);
             grcon.XDivNum = (int)nudColumn.Value;
-            grcon.DigitalValueOn = chkAutoFont.Checked ? 1 : 0;
+            if (chkAutoFont.Checked)
+            {
+                grcon.DigitalValueOn = 1;
+            }
+            else
+            {
+                grcon.DigitalValueOn = 0;
+            }
             grcon.LChannnelDraw[0].MarkerSize = (int)nudNameFont.Value;
             grcon.LChannnelDraw[0].LineSize = (int)nudValueFont.Value;
             grcon.LChannnelDraw[0].MarkerColor = btnNameColor.BackColor;

@@ -20,29 +20,41 @@ namespace Labdaq7
         public fmSetGraphChannel(int gp, int gr, int gch)
             : base(gp, gr, gch, "信号チャンネル表示設定")
         {
+        }
+
+        protected override void CreateControls()
+        {
+            int ch, pos;
+            GraphDef.stChannelDraw draw;
+
             chkChannel = NewChannelChecks();
             btnColor = new Button[chkChannel.Length];
             nudSize = new NumericUpDown[chkChannel.Length];
             cmbStyle = new ComboBox[chkChannel.Length];
-            for (int ch = 0; ch < chkChannel.Length; ch++)
+            for (ch = 0; ch < chkChannel.Length; ch++)
             {
                 // 表示中のチャンネルはその表示位置の設定、それ以外はチャンネル番号位置の設定から始める
-                int pos = ListPos(ch);
-                GraphDef.stChannelDraw draw = grcon.LChannnelDraw[pos >= 0 ? pos : ch];
+                pos = ListPos(ch);
+                if (pos < 0)
+                {
+                    pos = ch;
+                }
+                draw = grcon.LChannnelDraw[pos];
 
                 btnColor[ch] = NewColor(draw.LineColor);
                 nudSize[ch] = NewNumber(1, 10, draw.LineSize);
                 // 線種は DashStyle の順
-                cmbStyle[ch] = NewCombo((int)draw.LineStyle, "実線", "破線", "点線", "一点鎖線", "二点鎖線");
-                AddRow(chkChannel[ch], btnColor[ch], nudSize[ch], cmbStyle[ch]);
+                cmbStyle[ch] = NewCombo((int)draw.LineStyle, new string[] { "実線", "破線", "点線", "一点鎖線", "二点鎖線" });
+                AddRow(new Control[] { chkChannel[ch], btnColor[ch], nudSize[ch], cmbStyle[ch] });
             }
-            AddOkCancel();
         }
 
         protected override void StoreConfig()
         {
+            int ch;
             int n = 0;
-            for (int ch = 0; ch < chkChannel.Length; ch++)
+
+            for (ch = 0; ch < chkChannel.Length; ch++)
             {
                 if (chkChannel[ch].Checked)
                 {

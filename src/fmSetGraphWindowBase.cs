@@ -6,10 +6,11 @@ namespace Labdaq7
 {
     /// <summary>
     /// グラフ設定ダイアログの共通部。
-    /// GraphCom.GraphConfig[gp, gr] is copied into grcon when the dialog is created. OK lets the
-    /// dialog store its controls into grcon (StoreConfig) and writes grcon back to the shared
-    /// entry; Cancel writes nothing. The channel lists are arrays shared with the entry, so they
-    /// are only written in StoreConfig.
+    /// GraphCom.GraphConfig[gp, gr] is copied into grcon when the dialog is shown (Load), after the
+    /// graph has pushed its own copy there, and the controls are made from it. OK lets the dialog
+    /// store its controls into grcon (StoreConfig) and writes grcon back to the shared entry;
+    /// Cancel writes nothing. The channel lists are arrays shared with the entry, so they are
+    /// only written in StoreConfig.
     /// </summary>
     public class fmGraphSetting : Form
     {
@@ -26,7 +27,6 @@ namespace Labdaq7
             gPanelNo = gp;
             gGraphNo = gr;
             gChannelNo = gch;
-            grcon = GraphCom.GraphConfig[gp, gr];
 
             this.Text = title;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -35,6 +35,21 @@ namespace Labdaq7
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.AutoScroll = true;
+            this.Load += new EventHandler(this.fmGraphSetting_Load);
+        }
+
+        private void fmGraphSetting_Load(object sender, EventArgs e)
+        {
+            grcon = GraphCom.GraphConfig[gPanelNo, gGraphNo];
+            CreateControls();
+            AddOkCancel();
+        }
+
+        /// <summary>
+        /// grcon からコントロールを作る（表示時）
+        /// </summary>
+        protected virtual void CreateControls()
+        {
         }
 
         /// <summary>
@@ -47,79 +62,122 @@ namespace Labdaq7
         #region コントロール作成
 
         // 1行に左から並べる
-        protected void AddRow(params Control[] ctrls)
+        protected void AddRow(Control[] ctrls)
         {
+            int i;
             int x = 10;
-            foreach (Control c in ctrls)
+
+            for (i = 0; i < ctrls.Length; i++)
             {
-                c.Location = new Point(x, rowY);
-                x += c.Width + 6;
-                this.Controls.Add(c);
+                ctrls[i].Location = new Point(x, rowY);
+                x += ctrls[i].Width + 6;
+                this.Controls.Add(ctrls[i]);
             }
             rowXMax = Math.Max(rowXMax, x);
             rowY += 28;
         }
 
         // ラベル付きの1行
-        protected T AddItem<T>(string text, T ctrl) where T : Control
+        protected void AddItem(string text, Control ctrl)
         {
-            AddRow(new Label { Text = text, Width = 150, TextAlign = ContentAlignment.MiddleLeft }, ctrl);
-            return ctrl;
+            Label lbl = new Label();
+
+            lbl.Text = text;
+            lbl.Width = 150;
+            lbl.TextAlign = ContentAlignment.MiddleLeft;
+            AddRow(new Control[] { lbl, ctrl });
         }
 
         protected NumericUpDown NewNumber(int min, int max, int value)
         {
-            NumericUpDown nud = new NumericUpDown { Minimum = min, Maximum = max, Width = 60 };
+            NumericUpDown nud = new NumericUpDown();
+
+            nud.Minimum = min;
+            nud.Maximum = max;
+            nud.Width = 60;
             MyCsBase.SetNumericUpDown(nud, value);
             return nud;
         }
         protected NumericUpDown AddNumber(string text, int min, int max, int value)
         {
-            return AddItem(text, NewNumber(min, max, value));
+            NumericUpDown nud = NewNumber(min, max, value);
+
+            AddItem(text, nud);
+            return nud;
         }
 
         // 項目の並びは列挙値の順（0,1,2...）
-        protected ComboBox NewCombo(int index, params string[] items)
+        protected ComboBox NewCombo(int index, string[] items)
         {
-            ComboBox cmb = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 };
+            ComboBox cmb = new ComboBox();
+
+            cmb.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmb.Width = 100;
             cmb.Items.AddRange(items);
             cmb.SelectedIndex = index;
             return cmb;
         }
-        protected ComboBox AddCombo(string text, int index, params string[] items)
+        protected ComboBox AddCombo(string text, int index, string[] items)
         {
-            return AddItem(text, NewCombo(index, items));
+            ComboBox cmb = NewCombo(index, items);
+
+            AddItem(text, cmb);
+            return cmb;
         }
 
         protected TextBox AddText(string text, double value)
         {
-            return AddItem(text, new TextBox { Text = value.ToString(), Width = 100 });
+            TextBox txt = new TextBox();
+
+            txt.Text = value.ToString();
+            txt.Width = 100;
+            AddItem(text, txt);
+            return txt;
         }
 
+        protected CheckBox NewCheck(string text, bool on)
+        {
+            CheckBox chk = new CheckBox();
+
+            chk.Text = text;
+            chk.Checked = on;
+            chk.Width = 150;
+            return chk;
+        }
         protected CheckBox AddCheck(string text, bool on)
         {
-            CheckBox chk = new CheckBox { Text = text, Checked = on, Width = 250 };
-            AddRow(chk);
+            CheckBox chk = NewCheck(text, on);
+
+            chk.Width = 250;
+            AddRow(new Control[] { chk });
             return chk;
         }
 
         // 色ボタン：ボタンの背景色が設定色
         protected Button NewColor(Color col)
         {
-            Button btn = new Button { BackColor = col, Width = 40 };
+            Button btn = new Button();
+
+            btn.BackColor = col;
+            btn.Width = 40;
             btn.Click += new EventHandler(btnColor_Click);
             return btn;
         }
         protected Button AddColor(string text, Color col)
         {
-            return AddItem(text, NewColor(col));
+            Button btn = NewColor(col);
+
+            AddItem(text, btn);
+            return btn;
         }
 
         private void btnColor_Click(object sender, EventArgs e)
         {
             Button btn = (Button)sender;
-            using (ColorDialog dlg = new ColorDialog { Color = btn.BackColor })
+
+            using (ColorDialog dlg = new ColorDialog())
             {
+                dlg.Color = btn.BackColor;
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     btn.BackColor = dlg.Color;
@@ -128,13 +186,17 @@ namespace Labdaq7
         }
 
         // OK/キャンセル行。最後に呼び、フォームの大きさを決める
-        protected void AddOkCancel()
+        private void AddOkCancel()
         {
-            Button btnOK = new Button { Text = "OK" };
-            Button btnCancel = new Button { Text = "キャンセル", DialogResult = DialogResult.Cancel };
+            Button btnOK = new Button();
+            Button btnCancel = new Button();
+
+            btnOK.Text = "OK";
+            btnCancel.Text = "キャンセル";
+            btnCancel.DialogResult = DialogResult.Cancel;
             btnOK.Click += new EventHandler(btnOK_Click);
             rowY += 6;
-            AddRow(btnOK, btnCancel);
+            AddRow(new Control[] { btnOK, btnCancel });
             this.AcceptButton = btnOK;
             this.CancelButton = btnCancel;
             this.ClientSize = new Size(rowXMax + 24, Math.Min(rowY, 600));
@@ -154,16 +216,27 @@ namespace Labdaq7
         // 表示リスト（LgYChannel[0..LgYChannelNum)）での位置、無ければ -1
         protected int ListPos(int ch)
         {
-            return Array.IndexOf(grcon.LgYChannel, ch, 0, grcon.LgYChannelNum);
+            int n;
+
+            for (n = 0; n < grcon.LgYChannelNum; n++)
+            {
+                if (grcon.LgYChannel[n] == ch)
+                {
+                    return n;
+                }
+            }
+            return -1;
         }
 
         // チャンネルグループの各チャンネルのチェックボックス（表示中ならチェック）
         protected CheckBox[] NewChannelChecks()
         {
+            int ch;
             CheckBox[] chk = new CheckBox[MsrChannel.GDataChannel[gChannelNo].ChannelNum];
-            for (int ch = 0; ch < chk.Length; ch++)
+
+            for (ch = 0; ch < chk.Length; ch++)
             {
-                chk[ch] = new CheckBox { Text = MsrChannel.DataChannel[gChannelNo, ch].Name, Checked = ListPos(ch) >= 0, Width = 150 };
+                chk[ch] = NewCheck(MsrChannel.DataChannel[gChannelNo, ch].Name, ListPos(ch) >= 0);
             }
             return chk;
         }
@@ -171,12 +244,15 @@ namespace Labdaq7
         // チェックされたチャンネルをチャンネル番号順に表示リストへ
         protected void StoreChannelList(CheckBox[] chk)
         {
+            int ch;
             int n = 0;
-            for (int ch = 0; ch < chk.Length; ch++)
+
+            for (ch = 0; ch < chk.Length; ch++)
             {
                 if (chk[ch].Checked)
                 {
-                    grcon.LgYChannel[n++] = ch;
+                    grcon.LgYChannel[n] = ch;
+                    n++;
                 }
             }
             grcon.LgYChannelNum = n;
@@ -202,14 +278,17 @@ namespace Labdaq7
         public fmSetGraphWindowBase(int gp, int gr)
             : base(gp, gr, 0, "グラフ基本設定")
         {
-            cmbGraphType = AddCombo("グラフタイプ", (int)grcon.GraphType, "オシロ", "トレンド", "グラフ");
+        }
+
+        protected override void CreateControls()
+        {
+            cmbGraphType = AddCombo("グラフタイプ", (int)grcon.GraphType, new string[] { "オシロ", "トレンド", "グラフ" });
             chkLegend = AddCheck("凡例を表示", grcon.LegendEnable);
-            cmbLegendPos = AddCombo("凡例の位置", (int)grcon.LegendPosMode, "グラフ内", "グラフ外");
+            cmbLegendPos = AddCombo("凡例の位置", (int)grcon.LegendPosMode, new string[] { "グラフ内", "グラフ外" });
             btnBackColor = AddColor("背景色", grcon.BackColor);
             btnGridColor = AddColor("目盛り線の色", grcon.GridColor);
             nudYDiv = AddNumber("縦軸分割数", 1, 20, grcon.YDivNum);
             nudXDiv = AddNumber("横軸分割数", 1, 20, grcon.XDivNum);
-            AddOkCancel();
         }
 
         protected override void StoreConfig()

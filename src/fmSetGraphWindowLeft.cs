@@ -15,7 +15,7 @@ namespace Labdaq7
     {
         private GraphDef.enumGridClass grid;
 
-        // 軸の設定値（Exchange で grcon の軸ごとのフィールドと受け渡す）
+        // 軸の設定値（LoadAxis / StoreAxis で grcon の軸ごとのフィールドと受け渡す）
         private GraphDef.enumGridMode mode;
         private int unit;
         private int symbol;
@@ -43,22 +43,28 @@ namespace Labdaq7
             : base(gp, gr, gch, title)
         {
             this.grid = grid;
-            Exchange(false);
+        }
+
+        protected override void CreateControls()
+        {
+            LoadAxis();
 
             if (grid == GraphDef.enumGridClass.Right)
             {
                 chkEnabled = AddCheck("右軸を表示", grcon.RgEnabled);
             }
-            cmbMode = AddCombo("目盛り", (int)mode, "リニア", "対数");
-            cmbSymbol = AddItem("単位", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 });
-            MsrUnit.GetSymbolList(gch, unit, cmbSymbol);
+            cmbMode = AddCombo("目盛り", (int)mode, new string[] { "リニア", "対数" });
+            cmbSymbol = new ComboBox();
+            cmbSymbol.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbSymbol.Width = 100;
+            AddItem("単位", cmbSymbol);
+            MsrUnit.GetSymbolList(gChannelNo, unit, cmbSymbol);
             cmbSymbol.SelectedIndex = symbol;
             txtDiv = AddText("1目盛りの値", divValue);
             txtBase = AddText("下端の値", baseValue);
             nudDigits = AddNumber("小数点以下の桁数", 0, 10, digits);
             nudLogBase = AddNumber("対数 下端の指数", -30, 30, logBase);
-            cmbLogStyle = AddCombo("対数 表示形式", (int)logStyle, "指数", "小数");
-            AddOkCancel();
+            cmbLogStyle = AddCombo("対数 表示形式", (int)logStyle, new string[] { "指数", "小数" });
         }
 
         protected override void StoreConfig()
@@ -71,48 +77,56 @@ namespace Labdaq7
             logBase = (int)nudLogBase.Value;
             // (int) 1 is plain decimal for MyCsBase.FloatToLogStr
             logStyle = (GraphDef.enumLogDrawStyle)cmbLogStyle.SelectedIndex;
-            Exchange(true);
+            StoreAxis();
             if (chkEnabled != null)
             {
                 grcon.RgEnabled = chkEnabled.Checked;
             }
         }
 
-        // store: 設定値を grcon へ、false: grcon から設定値へ（unit は書き戻しても同じ値）
-        private void Exchange(bool store)
+        // grcon の軸の値を設定値へ
+        private void LoadAxis()
         {
             switch (grid)
             {
                 case GraphDef.enumGridClass.Left:
-                    Pass(store, ref grcon.LgMode, ref mode); Pass(store, ref grcon.LgUnit, ref unit);
-                    Pass(store, ref grcon.LgUnitSymbol, ref symbol); Pass(store, ref grcon.LgLinearDivValue, ref divValue);
-                    Pass(store, ref grcon.LgLinearBaseValue, ref baseValue); Pass(store, ref grcon.LgLineaDrawDigits, ref digits);
-                    Pass(store, ref grcon.LgLogBaseValue, ref logBase); Pass(store, ref grcon.LgLogDrawStyle, ref logStyle);
+                    mode = grcon.LgMode; unit = grcon.LgUnit; symbol = grcon.LgUnitSymbol;
+                    divValue = grcon.LgLinearDivValue; baseValue = grcon.LgLinearBaseValue; digits = grcon.LgLineaDrawDigits;
+                    logBase = grcon.LgLogBaseValue; logStyle = grcon.LgLogDrawStyle;
                     break;
                 case GraphDef.enumGridClass.Right:
-                    Pass(store, ref grcon.RgMode, ref mode); Pass(store, ref grcon.RgUnit, ref unit);
-                    Pass(store, ref grcon.RgUnitSymbol, ref symbol); Pass(store, ref grcon.RgLinearDivValue, ref divValue);
-                    Pass(store, ref grcon.RgLinearBaseValue, ref baseValue); Pass(store, ref grcon.RgLineaDrawDigits, ref digits);
-                    Pass(store, ref grcon.RgLogBaseValue, ref logBase); Pass(store, ref grcon.RgLogDrawStyle, ref logStyle);
+                    mode = grcon.RgMode; unit = grcon.RgUnit; symbol = grcon.RgUnitSymbol;
+                    divValue = grcon.RgLinearDivValue; baseValue = grcon.RgLinearBaseValue; digits = grcon.RgLineaDrawDigits;
+                    logBase = grcon.RgLogBaseValue; logStyle = grcon.RgLogDrawStyle;
                     break;
                 case GraphDef.enumGridClass.Bottom:
-                    Pass(store, ref grcon.BgMode, ref mode); Pass(store, ref grcon.BgUnit, ref unit);
-                    Pass(store, ref grcon.BgUnitSymbol, ref symbol); Pass(store, ref grcon.BgLinearDivValue, ref divValue);
-                    Pass(store, ref grcon.BgLinearBaseValue, ref baseValue); Pass(store, ref grcon.BgLineaDrawDigits, ref digits);
-                    Pass(store, ref grcon.BgLogBaseValue, ref logBase); Pass(store, ref grcon.BgLogDrawStyle, ref logStyle);
+                    mode = grcon.BgMode; unit = grcon.BgUnit; symbol = grcon.BgUnitSymbol;
+                    divValue = grcon.BgLinearDivValue; baseValue = grcon.BgLinearBaseValue; digits = grcon.BgLineaDrawDigits;
+                    logBase = grcon.BgLogBaseValue; logStyle = grcon.BgLogDrawStyle;
                     break;
             }
         }
 
-        private static void Pass<T>(bool store, ref T field, ref T value)
+        // 設定値を grcon の軸へ（unit は変えない）
+        private void StoreAxis()
         {
-            if (store)
+            switch (grid)
             {
-                field = value;
-            }
-            else
-            {
-                value = field;
+                case GraphDef.enumGridClass.Left:
+                    grcon.LgMode = mode; grcon.LgUnitSymbol = symbol;
+                    grcon.LgLinearDivValue = divValue; grcon.LgLinearBaseValue = baseValue; grcon.LgLineaDrawDigits = digits;
+                    grcon.LgLogBaseValue = logBase; grcon.LgLogDrawStyle = logStyle;
+                    break;
+                case GraphDef.enumGridClass.Right:
+                    grcon.RgMode = mode; grcon.RgUnitSymbol = symbol;
+                    grcon.RgLinearDivValue = divValue; grcon.RgLinearBaseValue = baseValue; grcon.RgLineaDrawDigits = digits;
+                    grcon.RgLogBaseValue = logBase; grcon.RgLogDrawStyle = logStyle;
+                    break;
+                case GraphDef.enumGridClass.Bottom:
+                    grcon.BgMode = mode; grcon.BgUnitSymbol = symbol;
+                    grcon.BgLinearDivValue = divValue; grcon.BgLinearBaseValue = baseValue; grcon.BgLineaDrawDigits = digits;
+                    grcon.BgLogBaseValue = logBase; grcon.BgLogDrawStyle = logStyle;
+                    break;
             }
         }
     }

@@ -11,13 +11,18 @@ namespace Labdaq7
     {
         public fmShowWait()
         {
+            Label lbl = new Label();
+
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.ControlBox = false;
             this.ShowInTaskbar = false;
             this.TopMost = true;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.ClientSize = new Size(240, 60);
-            this.Controls.Add(new Label { Text = "しばらくお待ちください...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+            lbl.Text = "しばらくお待ちください...";
+            lbl.Dock = DockStyle.Fill;
+            lbl.TextAlign = ContentAlignment.MiddleCenter;
+            this.Controls.Add(lbl);
         }
     }
 }

@@ -121,5 +121,49 @@ namespace LabdaqLogger.Tests
             Assert.Equal(GraphDef.enumGridMode.Linear, g.LgMode);
             Assert.Equal(leftDiv, g.LgLinearDivValue, 6);
         }
+
+        // Presses OK on the graph dialog once it is shown, after setting its first number box.
+        static int okNumber;
+
+        static void OkOnShow(int number)
+        {
+            Timer tm = new Timer();
+            okNumber = number;
+            tm.Interval = 50;
+            tm.Tick += new System.EventHandler(OkTimer_Tick);
+            tm.Start();
+        }
+
+        static void OkTimer_Tick(object sender, System.EventArgs e)
+        {
+            for (int i = 0; i < Application.OpenForms.Count; i++)
+            {
+                fmGraphSetting d = Application.OpenForms[i] as fmGraphSetting;
+                if (d != null && d.AcceptButton != null)
+                {
+                    ((Timer)sender).Stop();
+                    d.Controls.OfType<NumericUpDown>().First().Value = okNumber;
+                    d.AcceptButton.PerformClick();
+                }
+            }
+        }
+
+        [Fact]
+        public void GraphBaseDialog_StartsFromWhatTheGraphHolds_AndOkKeepsItWithTheDialogsChange()
+        {
+            using (fmMain f = MainFormTests.NewForm())
+            {
+                GraphCtrl g = f.DsTabs[0].GraphCtrls[0];
+                g.grcon.CursorPosition1 = 77;                   // held by the graph only, as a cursor drag leaves it
+                OkOnShow(6);                                    // 縦軸分割数
+
+                typeof(GraphCtrl).GetMethod("setGraphBaseToolStripMenuItem_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(g, new object[] { null, System.EventArgs.Empty });
+
+                Assert.Equal(6, g.grcon.YDivNum);
+                Assert.Equal(77, g.grcon.CursorPosition1);
+                Assert.Equal(77, GraphCom.GraphConfig[g.GPanelNo, g.GraphNo].CursorPosition1);
+                f.Close();
+            }
+        }
     }
 }
