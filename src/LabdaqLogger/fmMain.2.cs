@@ -36,6 +36,9 @@ namespace Labdaq7
         const string DATA_SAVE_FILTER = "CSV (*.csv)|*.csv|LaBDAQ (*.dat)|*.dat|MATLAB Ver4 (*.mat)|*.mat|MATLAB Ver7 (*.mat)|*.mat|LabChart 時間ch付 (*.bin)|*.bin|LabChart (*.bin)|*.bin";
         const string CONFIG_FILTER = "設定ファイル (*.lbd)|*.lbd|すべてのファイル (*.*)|*.*";
 
+        // 印刷するデータセット (CreatePrintDocument が設定し、ページの印刷で使う)
+        int printDsHandle;
+
         private void InitializeComponent2()
         {
             int i;
@@ -81,14 +84,20 @@ namespace Labdaq7
         // 選択中のタブのデータセット
         internal clsDsTab CurrentDsTab()
         {
-            return (tabMain.SelectedTab == null) ? null : tabMain.SelectedTab.Tag as clsDsTab;
+            if (tabMain.SelectedTab == null)
+                return null;
+            return (clsDsTab)tabMain.SelectedTab.Tag;
         }
 
         // データ読込後: 全グラフの軸とカーソル範囲をデータから決め直して共有設定に戻す
         internal void RescaleDatasetTab(clsDsTab t)
         {
-            foreach (GraphCtrl g in t.GraphCtrls)
+            int i;
+            GraphCtrl g;
+
+            for (i = 0; i < t.GraphCtrlNum; i++)
             {
+                g = t.GraphCtrls[i];
                 g.UpdateAfterDataFileRead();
                 g.MoveGrconToGraphCom();
                 GraphCom.SetupGraphCursorOfGraphCtrl(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], g.GChannelNo);
@@ -98,7 +107,7 @@ namespace Labdaq7
 
         internal void RemoveDatasetTab(clsDsTab t)
         {
-            DsTabs.Remove(t);
+            DsTabs[t.DsHandle] = null;
             tabMain.TabPages.Remove(t.Page);
             t.Page.Dispose();
         }
@@ -106,12 +115,11 @@ namespace Labdaq7
         // パネル数・グラフ数が変わった時にタブを同じ位置に作り直す
         internal clsDsTab RebuildDatasetTab(clsDsTab t)
         {
-            int i = DsTabs.IndexOf(t);
             int k = tabMain.TabPages.IndexOf(t.Page);
+            clsDsTab nt;
+
             RemoveDatasetTab(t);
-            clsDsTab nt = AddDatasetTab(t.DsHandle);
-            DsTabs.Remove(nt);
-            DsTabs.Insert(i, nt);
+            nt = AddDatasetTab(t.DsHandle);
             tabMain.TabPages.Remove(nt.Page);
             tabMain.TabPages.Insert(k, nt.Page);
             tabMain.SelectedTab = nt.Page;
@@ -157,7 +165,9 @@ namespace Labdaq7
                     handle = clsDataset.CurChartHandle = MsrFile.OpenLabChartFile(fname);
                     break;
             }
-            ds = (handle == -1) ? -1 : clsDataset.CreateDataSet(Path.GetFileName(fname), fname, type, handle, 1, 0);
+            ds = -1;
+            if (handle != -1)
+                ds = clsDataset.CreateDataSet(Path.GetFileName(fname), fname, type, handle, 1, 0);
             if (ds == -1)
             {
                 msg.DrawMessage("データファイルを読み込めませんでした " + fname);
@@ -218,7 +228,10 @@ namespace Labdaq7
                     boo = MsrFile.SaveDataLabChartFile(fname, type - 4, cg);
                     break;
             }
-            msg.DrawMessage((boo ? "保存しました " : "保存できませんでした ") + fname);
+            if (boo)
+                msg.DrawMessage("保存しました " + fname);
+            else
+                msg.DrawMessage("保存できませんでした " + fname);
             return boo;
         }
 
@@ -297,7 +310,9 @@ namespace Labdaq7
         // テキストファイルをそのままシートに表示 (.csv はカンマ、他はタブ区切り)
         internal SheetCtrl ShowTextFileSheet(string fname)
         {
-            SheetCtrl.enumTextFileDelimiter dl = (Path.GetExtension(fname).ToLower() == ".csv") ? SheetCtrl.enumTextFileDelimiter.Csv : SheetCtrl.enumTextFileDelimiter.Tab;
+            SheetCtrl.enumTextFileDelimiter dl = SheetCtrl.enumTextFileDelimiter.Tab;
+            if (Path.GetExtension(fname).ToLower() == ".csv")
+                dl = SheetCtrl.enumTextFileDelimiter.Csv;
             SheetCtrl sc = NewSheetWindow("シート - " + Path.GetFileName(fname), clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle);
             if (sc.LoadTextFile(fname, dl, 0, 0) == false)
                 msg.DrawMessage("ファイルを表示できませんでした " + fname);
@@ -312,18 +327,23 @@ namespace Labdaq7
         internal PrintDocument CreatePrintDocument(int ds)
         {
             PrintDocument pd = new PrintDocument();
+            printDsHandle = ds;
             pd.DocumentName = clsDataset.Datasets[ds].Title;
-            pd.BeginPrint += delegate (object sender, PrintEventArgs e)
-            {
-                clsPrintGraph.PageInitial = false;
-            };
-            pd.PrintPage += delegate (object sender, PrintPageEventArgs e)
-            {
-                clsPrintGraph.PrintGraph(ds, e);
-                clsPrintGraph.PageCurrent++;
-                e.HasMorePages = clsPrintGraph.PageCurrent < clsPrintGraph.PageMax;
-            };
+            pd.BeginPrint += new PrintEventHandler(this.printDocument_BeginPrint);
+            pd.PrintPage += new PrintPageEventHandler(this.printDocument_PrintPage);
             return pd;
+        }
+
+        private void printDocument_BeginPrint(object sender, PrintEventArgs e)
+        {
+            clsPrintGraph.PageInitial = false;
+        }
+
+        private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            clsPrintGraph.PrintGraph(printDsHandle, e);
+            clsPrintGraph.PageCurrent++;
+            e.HasMorePages = clsPrintGraph.PageCurrent < clsPrintGraph.PageMax;
         }
 
         private void mnuPrint_Click(object sender, EventArgs e)
@@ -453,7 +473,10 @@ namespace Labdaq7
             clsComBase.ComBaseConfig.LogMessageSaveOn = b;
             msg.ChangeSaveOn(b);
             clsComBase.SaveComBaseConfig();
-            msg.DrawMessage("ログ保存 " + (b ? "ON " + clsComBase.LogFolder : "OFF"));
+            if (b)
+                msg.DrawMessage("ログ保存 ON " + clsComBase.LogFolder);
+            else
+                msg.DrawMessage("ログ保存 OFF");
         }
 
         private void mnuLogFolder_Click(object sender, EventArgs e)

@@ -36,6 +36,9 @@ namespace Labdaq7
 
         private void InitializeComponent3()
         {
+            int i;
+            Control[] ctls;
+
             //--- 解析メニュー
             this.mnuAnalyze = new ToolStripMenuItem("解析(&A)");
             this.mnuFilter = new ToolStripMenuItem("フィルタ", null, this.mnuFilter_Click);
@@ -84,10 +87,11 @@ namespace Labdaq7
             this.hsbTime.Scroll += new ScrollEventHandler(this.hsbTime_Scroll);
             // 後に追加したものほど左端に付く
             this.pnlTimeAxis.Controls.Add(this.hsbTime);
-            foreach (Control c in new Control[] { this.btnTimeZoomIn, this.btnTimeZoomOut, this.chkAutoScroll, this.cmbInputCh, this.cmbInputDs, this.lblInput })
+            ctls = new Control[] { this.btnTimeZoomIn, this.btnTimeZoomOut, this.chkAutoScroll, this.cmbInputCh, this.cmbInputDs, this.lblInput };
+            for (i = 0; i < ctls.Length; i++)
             {
-                c.Dock = DockStyle.Left;
-                this.pnlTimeAxis.Controls.Add(c);
+                ctls[i].Dock = DockStyle.Left;
+                this.pnlTimeAxis.Controls.Add(ctls[i]);
             }
 
             //--- カーソル情報 (最初のカーソル移動で表示)
@@ -117,14 +121,16 @@ namespace Labdaq7
         // AddDatasetTab から: タブのグラフとデジタル表示のイベントを受ける
         internal void HookDatasetTab3(clsDsTab t)
         {
-            foreach (GraphCtrl g in t.GraphCtrls)
+            int i;
+
+            for (i = 0; i < t.GraphCtrlNum; i++)
             {
-                g.TitleClick += new GraphDef.TitleClickHandler(this.Graph_TitleClick);
-                g.CursorMove += new GraphDef.CursorMoveHandler(this.Graph_CursorMove);
+                t.GraphCtrls[i].TitleClick += new GraphDef.TitleClickHandler(this.Graph_TitleClick);
+                t.GraphCtrls[i].CursorMove += new GraphDef.CursorMoveHandler(this.Graph_CursorMove);
             }
-            foreach (GPanelCtrl2 d in t.Digitals)
+            for (i = 0; i < t.DigitalNum; i++)
             {
-                d.GPanel2Menu1Click += new GraphDef.GPanel2Menu1ClickHandler(this.Digital_GPanel2Menu1Click);
+                t.Digitals[i].GPanel2Menu1Click += new GraphDef.GPanel2Menu1ClickHandler(this.Digital_GPanel2Menu1Click);
             }
         }
 
@@ -133,13 +139,19 @@ namespace Labdaq7
         // 入力コンボを作り直す (選択中のデータセットは残す)
         internal void RefillInputCombo()
         {
-            int ds = (cmbInputDs.SelectedIndex >= 0 && cmbInputDs.SelectedIndex < inputDsList.Length) ? inputDsList[cmbInputDs.SelectedIndex] : -1;
+            int ds = -1;
             int i;
 
+            if (cmbInputDs.SelectedIndex >= 0 && cmbInputDs.SelectedIndex < inputDsList.Length)
+                ds = inputDsList[cmbInputDs.SelectedIndex];
             inputComboBusy = true;
             clsDataset.SetupComboDatasetAndChannel(cmbInputDs, out inputDsList, -1, cmbInputCh);
-            i = Array.IndexOf(inputDsList, ds);
-            if (i > 0)
+            for (i = 0; i < inputDsList.Length; i++)
+            {
+                if (inputDsList[i] == ds)
+                    break;
+            }
+            if (i > 0 && i < inputDsList.Length)
             {
                 cmbInputDs.SelectedIndex = i;
                 clsDataset.SetupComboDatasetAndChannel(cmbInputDs, out inputDsList, ds, cmbInputCh);
@@ -241,7 +253,10 @@ namespace Labdaq7
             // ADグループを作り直して演算チャンネルを並べる
             RebuildAdChannelGroup();
             RefillInputCombo();
-            msg.DrawMessage("演算チャンネル " + (DaqControl.ArOperationOn ? "ON " + DaqControl.ArOperationChannelNum.ToString() + "ch" : "OFF"));
+            if (DaqControl.ArOperationOn)
+                msg.DrawMessage("演算チャンネル ON " + DaqControl.ArOperationChannelNum.ToString() + "ch");
+            else
+                msg.DrawMessage("演算チャンネル OFF");
         }
 
         #endregion
@@ -252,10 +267,19 @@ namespace Labdaq7
         internal void Digital_GPanel2Menu1Click(object sender, GraphDef.GPanel2Menu1ClickArgs e)
         {
             int ds = e.DsHandle;
-            int w = Array.IndexOf(SubWindows, null);
+            int i;
+            int w = -1;
             clsDsTab t = FindDatasetTab(ds);
             Size sz = ((Control)sender).Size;
 
+            for (i = 0; i < SubWindows.Length; i++)
+            {
+                if (SubWindows[i] == null)
+                {
+                    w = i;
+                    break;
+                }
+            }
             if (clsDataset.Datasets[ds].SubWindowIndex >= 0 || w < 0)
                 return;
 
@@ -306,14 +330,16 @@ namespace Labdaq7
         // 選択中のタブの現在ウインドウ (1次パネル0の CurCtlNo)
         internal GraphCtrl CurrentGraph()
         {
+            int i, gp;
             clsDsTab t = CurrentDsTab();
-            if (t == null || t.GraphCtrls.Count == 0)
+
+            if (t == null || t.GraphCtrlNum == 0)
                 return null;
-            int gp = t.GraphCtrls[0].GPanelNo;
-            foreach (GraphCtrl g in t.GraphCtrls)
+            gp = t.GraphCtrls[0].GPanelNo;
+            for (i = 0; i < t.GraphCtrlNum; i++)
             {
-                if (g.GPanelNo == gp && g.GraphNo == GraphCom.GPanelConfig[gp].CurCtlNo)
-                    return g;
+                if (t.GraphCtrls[i].GPanelNo == gp && t.GraphCtrls[i].GraphNo == GraphCom.GPanelConfig[gp].CurCtlNo)
+                    return t.GraphCtrls[i];
             }
             return t.GraphCtrls[0];
         }
@@ -333,12 +359,14 @@ namespace Labdaq7
 
         private void tmrRefresh_Tick3(object sender, EventArgs e)
         {
+            int i;
+
             if (DaqControl.SamplingPause)
                 return;
-            foreach (Form fm in SubWindows)
+            for (i = 0; i < SubWindows.Length; i++)
             {
-                if (fm != null)
-                    ((GPanelCtrl2)fm.Controls[0]).RefreshAllGraph();
+                if (SubWindows[i] != null)
+                    ((GPanelCtrl2)SubWindows[i].Controls[0]).RefreshAllGraph();
             }
             UpdateTimeScrollBar();
         }
@@ -346,11 +374,15 @@ namespace Labdaq7
         // 時間軸は全ウインドウ共通 (XDivMode Common): タブの全グラフを同じ位置へ
         internal void hsbTime_Scroll(object sender, ScrollEventArgs e)
         {
+            int i;
             clsDsTab t = CurrentDsTab();
+            GraphCtrl g;
+
             if (t == null)
                 return;
-            foreach (GraphCtrl g in t.GraphCtrls)
+            for (i = 0; i < t.GraphCtrlNum; i++)
             {
+                g = t.GraphCtrls[i];
                 g.MoveGrconToGraphCom();
                 GraphCom.ScrollTimeScrollBar(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], g.GChannelNo, e.NewValue);
                 g.MoveGrconFromGraphCom();
@@ -360,11 +392,15 @@ namespace Labdaq7
 
         internal void ZoomTimeAxis(GraphDef.enumZoomMode zoom)
         {
+            int i;
             clsDsTab t = CurrentDsTab();
+            GraphCtrl g;
+
             if (t == null)
                 return;
-            foreach (GraphCtrl g in t.GraphCtrls)
+            for (i = 0; i < t.GraphCtrlNum; i++)
             {
+                g = t.GraphCtrls[i];
                 g.MoveGrconToGraphCom();
                 GraphCom.ZoomGraphGridDiv(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], g.GChannelNo, GraphDef.enumGridClass.Bottom, zoom);
                 GraphCom.SetGraphGridControlItemByDiv(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], g.GChannelNo, GraphDef.enumGridClass.Bottom);
@@ -393,15 +429,18 @@ namespace Labdaq7
         // タイトルクリック: パネルの現在ウインドウにして、同じパネルのグラフを描き直す
         internal void Graph_TitleClick(object sender, GraphDef.TitleClickArgs e)
         {
+            int i, k;
             int gp = ((GraphCtrl)sender).GPanelNo;
 
             GraphCom.GPanelConfig[gp].CurCtlNo = e.CtrlNo;
-            foreach (clsDsTab t in DsTabs)
+            for (k = 0; k < clsDataset.DATASET_MAX; k++)
             {
-                foreach (GraphCtrl g in t.GraphCtrls)
+                if (DsTabs[k] == null)
+                    continue;
+                for (i = 0; i < DsTabs[k].GraphCtrlNum; i++)
                 {
-                    if (g.GPanelNo == gp)
-                        g.GrpPicture.Invalidate();
+                    if (DsTabs[k].GraphCtrls[i].GPanelNo == gp)
+                        DsTabs[k].GraphCtrls[i].GrpPicture.Invalidate();
                 }
             }
             UpdateTimeScrollBar();

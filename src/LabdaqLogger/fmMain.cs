@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -18,12 +17,19 @@ namespace Labdaq7
         {
             public int DsHandle;
             public TabPage Page;
-            public List<Panel> GPanels = new List<Panel>();
-            public List<GraphCtrl> GraphCtrls = new List<GraphCtrl>();
-            public List<GPanelCtrl2> Digitals = new List<GPanelCtrl2>();
+            public Panel[] GPanels = new Panel[clsDataset.GPANEL_SUB_MAX];
+            public int GPanelNum;
+            public GraphCtrl[] GraphCtrls = new GraphCtrl[clsDataset.GPANEL_SUB_MAX * GRAPH_MAX];
+            public int GraphCtrlNum;
+            public GPanelCtrl2[] Digitals = new GPanelCtrl2[clsDataset.GPANEL_SUB_MAX];
+            public int DigitalNum;
         }
 
-        internal List<clsDsTab> DsTabs = new List<clsDsTab>();
+        // パネル毎のグラフ数 (GraphCom.GraphConfig[パネル, 64])
+        const int GRAPH_MAX = 64;
+
+        // データセット毎のタブ (clsDataset.Datasets と同じ添字、タブのないデータセットは null)
+        internal clsDsTab[] DsTabs = new clsDsTab[clsDataset.DATASET_MAX];
         internal MsrMessage msg;
 
         private System.ComponentModel.IContainer components = null;
@@ -49,7 +55,7 @@ namespace Labdaq7
         internal Timer tmrRefresh;
 
         // 自動保存のファイル形式 (clsSaveDataFile.AutoSaveConfig.DataFileType 0..5)
-        static readonly string[] AutoSaveTypeName = { "csv", "dat", "mat (Ver4)", "mat (Ver7)", "bin (Time)", "bin (Index)" };
+        static string[] AutoSaveTypeName = { "csv", "dat", "mat (Ver4)", "mat (Ver7)", "bin (Time)", "bin (Index)" };
 
         public fmMain()
         {
@@ -263,6 +269,9 @@ namespace Labdaq7
             int k, i, gp;
             int cg = clsDataset.Datasets[ds].ChannelGroupHandle;
             clsDsTab t = new clsDsTab();
+            Panel pnl;
+            GraphCtrl g;
+            GPanelCtrl2 d;
 
             t.DsHandle = ds;
             t.Page = new TabPage(clsDataset.Datasets[ds].Title);
@@ -271,25 +280,28 @@ namespace Labdaq7
             for (k = 0; k < clsDataset.Datasets[ds].GPanelNum; k++)
             {
                 gp = clsDataset.Datasets[ds].GpanelHandle[k];
-                Panel pnl = new Panel();
+                pnl = new Panel();
                 for (i = 0; i < GraphCom.GPanelConfig[gp].XNum * GraphCom.GPanelConfig[gp].YNum; i++)
                 {
-                    GraphCtrl g = new GraphCtrl(false, gp, i, i, cg, GraphCom.GraphConfig[gp, i]);
+                    g = new GraphCtrl(false, gp, i, i, cg, GraphCom.GraphConfig[gp, i]);
                     pnl.Controls.Add(g);
-                    t.GraphCtrls.Add(g);
+                    t.GraphCtrls[t.GraphCtrlNum] = g;
+                    t.GraphCtrlNum++;
                 }
-                t.GPanels.Add(pnl);
+                t.GPanels[t.GPanelNum] = pnl;
+                t.GPanelNum++;
                 t.Page.Controls.Add(pnl);
             }
             for (k = 0; k < clsDataset.Datasets[ds].GPanelNum2; k++)
             {
-                GPanelCtrl2 d = new GPanelCtrl2(ds, clsDataset.Datasets[ds].GpanelHandle[clsDataset.Datasets[ds].GPanelNum + k]);
-                t.Digitals.Add(d);
+                d = new GPanelCtrl2(ds, clsDataset.Datasets[ds].GpanelHandle[clsDataset.Datasets[ds].GPanelNum + k]);
+                t.Digitals[t.DigitalNum] = d;
+                t.DigitalNum++;
                 t.Page.Controls.Add(d);
             }
             t.Page.Resize += new EventHandler(this.tabPage_Resize);
             HookDatasetTab3(t);
-            DsTabs.Add(t);
+            DsTabs[ds] = t;
             tabMain.TabPages.Add(t.Page);
             LayoutDatasetTab(t);
             return t;
@@ -297,34 +309,31 @@ namespace Labdaq7
 
         internal clsDsTab FindDatasetTab(int ds)
         {
-            foreach (clsDsTab t in DsTabs)
-            {
-                if (t.DsHandle == ds)
-                    return t;
-            }
-            return null;
+            return DsTabs[ds];
         }
 
         // パネルの配置はclsDataset.GetGPanelCtrlRectangle(%)、グラフはパネル内を等分
         internal void LayoutDatasetTab(clsDsTab t)
         {
-            int k, gp, w, h, xn;
+            int k, i, gp, w, h, xn;
             Rectangle rc = t.Page.ClientRectangle;
+            GraphCtrl g;
 
-            for (k = 0; k < t.GPanels.Count; k++)
+            for (k = 0; k < t.GPanelNum; k++)
             {
                 t.GPanels[k].Bounds = clsDataset.GetGPanelCtrlRectangle(t.DsHandle, 0, k, rc);
                 gp = clsDataset.Datasets[t.DsHandle].GpanelHandle[k];
                 xn = GraphCom.GPanelConfig[gp].XNum;
                 w = t.GPanels[k].ClientSize.Width / xn;
                 h = t.GPanels[k].ClientSize.Height / GraphCom.GPanelConfig[gp].YNum;
-                foreach (GraphCtrl g in t.GraphCtrls)
+                for (i = 0; i < t.GraphCtrlNum; i++)
                 {
+                    g = t.GraphCtrls[i];
                     if (g.GPanelNo == gp)
                         g.SetBounds((g.GraphNo % xn) * w, (g.GraphNo / xn) * h, w, h);
                 }
             }
-            for (k = 0; k < t.Digitals.Count; k++)
+            for (k = 0; k < t.DigitalNum; k++)
             {
                 t.Digitals[k].Bounds = clsDataset.GetGPanelCtrlRectangle(t.DsHandle, 1, k, rc);
             }
@@ -333,18 +342,22 @@ namespace Labdaq7
         // 共有のGraphConfigを取り込んで再描画 (scroll: 最新データまで時間軸を送る)
         internal void RefreshDatasetTab(clsDsTab t, bool scroll)
         {
+            int i;
             int cg = clsDataset.Datasets[t.DsHandle].ChannelGroupHandle;
-            foreach (GraphCtrl g in t.GraphCtrls)
+            GraphCtrl g;
+
+            for (i = 0; i < t.GraphCtrlNum; i++)
             {
+                g = t.GraphCtrls[i];
                 // 最新データが表示範囲を出たら時間軸をその位置へ動かす
                 if (scroll && GraphCom.AutoScrollGraphXpos(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], cg))
                     GraphCom.MoveGraphGridByPosition(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], cg, GraphDef.enumGridClass.Bottom);
                 g.MoveGrconFromGraphCom();
                 g.UpdateGraphConfig();
             }
-            foreach (GPanelCtrl2 d in t.Digitals)
+            for (i = 0; i < t.DigitalNum; i++)
             {
-                d.RefreshAllGraph();
+                t.Digitals[i].RefreshAllGraph();
             }
         }
 
@@ -384,12 +397,16 @@ namespace Labdaq7
         // ADグループを現在の計測設定で作り直し、計測タブの軸の範囲・目盛り項目とカーソル範囲をそれに合わせる
         internal void RebuildAdChannelGroup()
         {
+            int i;
             int cg = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
+            clsDsTab t = FindDatasetTab(clsDataset.CurAdDsHandle);
+            GraphCtrl g;
+
             MsrChannel.CreateChannelGroupAD(cg);
             MsrChannel.AddChannelGroupArOperation(cg);
-            clsDsTab t = FindDatasetTab(clsDataset.CurAdDsHandle);
-            foreach (GraphCtrl g in t.GraphCtrls)
+            for (i = 0; i < t.GraphCtrlNum; i++)
             {
+                g = t.GraphCtrls[i];
                 GraphCom.ResetDrawGraph(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo]);
                 GraphCom.SetupGraphGridWithDivByDataChannel(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], cg);
                 GraphCom.SetupGraphCursorOfGraphCtrl(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], cg);
@@ -477,9 +494,13 @@ namespace Labdaq7
 
         private void mnuMeasure_DropDownOpening(object sender, EventArgs e)
         {
+            int i;
+            ToolStripMenuItem item;
+
             mnuAutoSaveOn.Checked = clsSaveDataFile.AutoSaveConfig.SaveOn;
-            foreach (ToolStripMenuItem item in mnuAutoSaveType.DropDownItems)
+            for (i = 0; i < mnuAutoSaveType.DropDownItems.Count; i++)
             {
+                item = (ToolStripMenuItem)mnuAutoSaveType.DropDownItems[i];
                 item.Checked = ((int)item.Tag == clsSaveDataFile.AutoSaveConfig.DataFileType);
             }
         }
@@ -487,7 +508,10 @@ namespace Labdaq7
         internal void mnuAutoSaveOn_Click(object sender, EventArgs e)
         {
             clsSaveDataFile.AutoSaveConfig.SaveOn = !clsSaveDataFile.AutoSaveConfig.SaveOn;
-            msg.DrawMessage("自動保存 " + (clsSaveDataFile.AutoSaveConfig.SaveOn ? "ON " + clsSaveDataFile.AutoSaveConfig.SaveFolder : "OFF"));
+            if (clsSaveDataFile.AutoSaveConfig.SaveOn)
+                msg.DrawMessage("自動保存 ON " + clsSaveDataFile.AutoSaveConfig.SaveFolder);
+            else
+                msg.DrawMessage("自動保存 OFF");
         }
 
         internal void mnuAutoSaveTypeItem_Click(object sender, EventArgs e)

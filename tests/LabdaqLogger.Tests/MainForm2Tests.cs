@@ -61,7 +61,7 @@ namespace LabdaqLogger.Tests
                 Assert.Equal(clsDataset.DSTYPE_TEXT, clsDataset.Datasets[ds].DataType);
                 fmMain.clsDsTab t = f.FindDatasetTab(ds);
                 Assert.Same(t.Page, f.tabMain.SelectedTab);
-                Assert.Equal(4, t.GraphCtrls.Count);
+                Assert.Equal(4, t.GraphCtrlNum);
                 Assert.Equal(MsrChannel.DataChannel[ad, 0].DataNum, t.GraphCtrls[0].grcon.CursorMax);   // a click sets a cursor
                 int cg = clsDataset.Datasets[ds].ChannelGroupHandle;
                 Assert.Equal(MsrChannel.GDataChannel[ad].ChannelNum, MsrChannel.GDataChannel[cg].ChannelNum);
@@ -81,7 +81,7 @@ namespace LabdaqLogger.Tests
             using (fmMain f = NewForm())
             {
                 Assert.Equal(-1, f.OpenDataFile(file));
-                Assert.Single(f.DsTabs);
+                Assert.Equal(1, f.tabMain.TabPages.Count);
                 Assert.Contains("読み込めませんでした", f.txtMessage.Text);
                 f.Close();
             }
@@ -175,7 +175,7 @@ namespace LabdaqLogger.Tests
                 Assert.True(f.LoadConfigFile(file));
 
                 Assert.Equal(1234, TlDevice.BoardConfig.SampleNum);
-                Assert.Equal(2, f.FindDatasetTab(clsDataset.CurAdDsHandle).GraphCtrls.Count);
+                Assert.Equal(2, f.FindDatasetTab(clsDataset.CurAdDsHandle).GraphCtrlNum);
                 Assert.Same(f.FindDatasetTab(clsDataset.CurAdDsHandle).Page, f.tabMain.TabPages[0]);
                 f.Close();
             }

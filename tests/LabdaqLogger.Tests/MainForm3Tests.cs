@@ -142,7 +142,7 @@ namespace LabdaqLogger.Tests
         {
             using (fmMain f = NewForm())
             {
-                fmMain.clsDsTab t = f.DsTabs[0];
+                fmMain.clsDsTab t = f.DsTabs[clsDataset.CurAdDsHandle];
                 GPanelCtrl2 d = t.Digitals[0];
 
                 Click(d, "OpenNewWindowToolStripMenuItem");                 // 別ウインドウにする
@@ -171,7 +171,7 @@ namespace LabdaqLogger.Tests
             using (fmMain f = NewForm())
             {
                 Environment.SetEnvironmentVariable("TUSB0224ADM_SIGNAL", null);    // the stand-in's default signal
-                fmMain.clsDsTab t = f.DsTabs[0];
+                fmMain.clsDsTab t = f.DsTabs[clsDataset.CurAdDsHandle];
                 GraphCtrl g = t.GraphCtrls[2];
                 typeof(GraphCtrl).GetMethod("GrpPictureOnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { g.GrpPicture, EventArgs.Empty });
                 Assert.Equal(2, GraphCom.GPanelConfig[g.GPanelNo].CurCtlNo);
@@ -201,8 +201,8 @@ namespace LabdaqLogger.Tests
                 // the scroll bar reaches the last data and moves every graph
                 f.hsbTime_Scroll(null, new ScrollEventArgs(ScrollEventType.ThumbPosition, f.hsbTime.Maximum));
                 Assert.True((f.hsbTime.Maximum + g.grcon.XDivNum) * ms > 2500.0);     // with no range set the bar stays at 1
-                foreach (GraphCtrl gc in t.GraphCtrls)
-                    Assert.Equal(f.hsbTime.Maximum, gc.grcon.XDataDivPos);
+                for (int i = 0; i < t.GraphCtrlNum; i++)
+                    Assert.Equal(f.hsbTime.Maximum, t.GraphCtrls[i].grcon.XDataDivPos);
                 f.Close();
             }
         }

@@ -58,10 +58,12 @@ namespace LabdaqLogger.Tests
             {
                 Assert.Equal("PC計測システム LabdaqLoggerT724 Ver1.1.13 -2023/09/26", f.Text);
                 Assert.False(f.pnlTitle.Visible);
-                fmMain.clsDsTab t = Assert.Single(f.DsTabs);
+                Assert.Equal(1, f.tabMain.TabPages.Count);
+                fmMain.clsDsTab t = f.DsTabs[clsDataset.CurAdDsHandle];
                 Assert.Equal(clsDataset.CurAdDsHandle, t.DsHandle);
-                GPanelCtrl2 d = Assert.Single(t.Digitals);
-                Assert.Equal(4, t.GraphCtrls.Count);
+                Assert.Equal(1, t.DigitalNum);
+                GPanelCtrl2 d = t.Digitals[0];
+                Assert.Equal(4, t.GraphCtrlNum);
                 for (int i = 0; i < 4; i++)
                 {
                     GraphCtrl g = t.GraphCtrls[i];
@@ -88,7 +90,7 @@ namespace LabdaqLogger.Tests
             using (fmMain f = NewForm())
             {
                 clsSaveDataFile.AutoSaveConfig.SaveOn = false;
-                PictureBox pb = f.DsTabs[0].Digitals[0].Controls.OfType<PictureBox>().Single();
+                PictureBox pb = f.DsTabs[clsDataset.CurAdDsHandle].Digitals[0].Controls.OfType<PictureBox>().Single();
                 byte[] before = Snap(pb);
 
                 Measure(f, 300);
