@@ -153,7 +153,7 @@ namespace LabdaqLogger.Tests
         {
             using (fmMain f = MainFormTests.NewForm())
             {
-                GraphCtrl g = f.DsTabs[0].GraphCtrls[0];
+                GraphCtrl g = f.DsTabs[clsDataset.CurAdDsHandle].GraphCtrls[0];
                 g.grcon.CursorPosition1 = 77;                   // held by the graph only, as a cursor drag leaves it
                 OkOnShow(6);                                    // 縦軸分割数
 
