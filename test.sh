@@ -11,7 +11,9 @@ RUNNER="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.conso
 [ -f "$RUNNER" ] || RUNNER="$(find / -path '*xunit.runner.console/2.9.3/tools/net48/xunit.console.exe' 2>/dev/null | head -1)"
 cd tests/LabdaqLogger.Tests/bin/Debug/net48
 LOG=$(mktemp)
-HOME="$(mktemp -d)" LD_PRELOAD="$STUB" xvfb-run -a mono "$RUNNER" LabdaqLogger.Tests.dll -noappdomain -parallel none "$@" | tee "$LOG"
+TESTHOME="$(mktemp -d)"
+trap 'rm -rf "$LOG" "$TESTHOME"' EXIT
+HOME="$TESTHOME" LD_PRELOAD="$STUB" xvfb-run -a mono "$RUNNER" LabdaqLogger.Tests.dll -noappdomain -parallel none "$@" | tee "$LOG"
 # the plain closing line: N passed, N failed
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$LOG" | tail -1 |
     { read t e f s; echo "$((t - e - f - s)) passed, $((e + f)) failed, $s skipped"; [ "$((e + f))" = 0 ]; }

@@ -1,5 +1,5 @@
 using System.Drawing;
-using System.Linq;
+using System;
 using System.Windows.Forms;
 using Labdaq7;
 using Xunit;
@@ -25,15 +25,30 @@ namespace LabdaqLogger.Tests
             }
         }
 
+        // The n-th control of the given type, in the order the dialog added them.
+        static Control Nth(Form f, Type type, int n)
+        {
+            for (int k = 0; k < f.Controls.Count; k++)
+            {
+                if (type.IsInstanceOfType(f.Controls[k]))
+                {
+                    if (n == 0)
+                        return f.Controls[k];
+                    n--;
+                }
+            }
+            return null;
+        }
+
         // Checks channel 2 with width 4 and dotted lines, then presses OK or Cancel.
         static void EditChannelDialog(bool ok)
         {
             using (fmSetGraphChannel f = new fmSetGraphChannel(Gp, Gr, Cg))
             {
                 f.Show();
-                f.Controls.OfType<CheckBox>().ElementAt(2).Checked = true;
-                f.Controls.OfType<NumericUpDown>().ElementAt(2).Value = 4;
-                f.Controls.OfType<ComboBox>().ElementAt(2).SelectedIndex = 2;
+                ((CheckBox)Nth(f, typeof(CheckBox), 2)).Checked = true;
+                ((NumericUpDown)Nth(f, typeof(NumericUpDown), 2)).Value = 4;
+                ((ComboBox)Nth(f, typeof(ComboBox), 2)).SelectedIndex = 2;
                 (ok ? f.AcceptButton : f.CancelButton).PerformClick();
                 f.Close();
             }
@@ -49,7 +64,8 @@ namespace LabdaqLogger.Tests
 
             GraphDef.stGraphConfig g = GraphCom.GraphConfig[Gp, Gr];
             Assert.Equal(2, g.LgYChannelNum);
-            Assert.Equal(new[] { 0, 2 }, g.LgYChannel.Take(2));
+            Assert.Equal(0, g.LgYChannel[0]);
+            Assert.Equal(2, g.LgYChannel[1]);
             // The graph draws list position n with LChannnelDraw[n].
             Assert.Equal(ch2Color, g.LChannnelDraw[1].LineColor);
             Assert.Equal(4, g.LChannnelDraw[1].LineSize);
@@ -80,9 +96,8 @@ namespace LabdaqLogger.Tests
             using (fmSetGraphWindowLeft f = new fmSetGraphWindowLeft(Gp, Gr, Cg))
             {
                 f.Show();
-                TextBox[] txt = f.Controls.OfType<TextBox>().ToArray();
-                txt[0].Text = "2";      // 1目盛りの値
-                txt[1].Text = "2";      // 下端の値
+                Nth(f, typeof(TextBox), 0).Text = "2";      // 1目盛りの値
+                Nth(f, typeof(TextBox), 1).Text = "2";      // 下端の値
                 f.AcceptButton.PerformClick();
                 f.Close();
             }
@@ -107,9 +122,9 @@ namespace LabdaqLogger.Tests
             using (fmSetGraphWindowRight f = new fmSetGraphWindowRight(Gp, Gr, Cg))
             {
                 f.Show();
-                f.Controls.OfType<CheckBox>().First().Checked = true;
-                f.Controls.OfType<ComboBox>().First().SelectedIndex = 1;
-                f.Controls.OfType<TextBox>().First().Text = "0.5";
+                ((CheckBox)Nth(f, typeof(CheckBox), 0)).Checked = true;
+                ((ComboBox)Nth(f, typeof(ComboBox), 0)).SelectedIndex = 1;
+                Nth(f, typeof(TextBox), 0).Text = "0.5";
                 f.AcceptButton.PerformClick();
                 f.Close();
             }
@@ -122,19 +137,20 @@ namespace LabdaqLogger.Tests
             Assert.Equal(leftDiv, g.LgLinearDivValue, 6);
         }
 
-        // Presses OK on the graph dialog once it is shown, after setting its first number box.
-        static int okNumber;
+        // Presses OK on the graph dialog once it is shown, after setting its number box no. box.
+        static int okBox, okNumber;
 
-        static void OkOnShow(int number)
+        internal static void OkOnShow(int box, int number)
         {
             Timer tm = new Timer();
+            okBox = box;
             okNumber = number;
             tm.Interval = 50;
-            tm.Tick += new System.EventHandler(OkTimer_Tick);
+            tm.Tick += new EventHandler(OkTimer_Tick);
             tm.Start();
         }
 
-        static void OkTimer_Tick(object sender, System.EventArgs e)
+        static void OkTimer_Tick(object sender, EventArgs e)
         {
             for (int i = 0; i < Application.OpenForms.Count; i++)
             {
@@ -142,7 +158,7 @@ namespace LabdaqLogger.Tests
                 if (d != null && d.AcceptButton != null)
                 {
                     ((Timer)sender).Stop();
-                    d.Controls.OfType<NumericUpDown>().First().Value = okNumber;
+                    ((NumericUpDown)Nth(d, typeof(NumericUpDown), okBox)).Value = okNumber;
                     d.AcceptButton.PerformClick();
                 }
             }
@@ -155,9 +171,9 @@ namespace LabdaqLogger.Tests
             {
                 GraphCtrl g = f.DsTabs[clsDataset.CurAdDsHandle].GraphCtrls[0];
                 g.grcon.CursorPosition1 = 77;                   // held by the graph only, as a cursor drag leaves it
-                OkOnShow(6);                                    // 縦軸分割数
+                OkOnShow(0, 6);                                 // 縦軸分割数
 
-                typeof(GraphCtrl).GetMethod("setGraphBaseToolStripMenuItem_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(g, new object[] { null, System.EventArgs.Empty });
+                typeof(GraphCtrl).GetMethod("setGraphBaseToolStripMenuItem_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(g, new object[] { null, EventArgs.Empty });
 
                 Assert.Equal(6, g.grcon.YDivNum);
                 Assert.Equal(77, g.grcon.CursorPosition1);

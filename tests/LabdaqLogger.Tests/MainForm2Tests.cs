@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Printing;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Labdaq7;
@@ -14,9 +13,20 @@ namespace LabdaqLogger.Tests
     // Printing under Mono needs an installed (CUPS) printer; without one PageSettings throws
     // InvalidPrinterException.
     [Collection("static")]
-    public class MainForm2Tests
+    public class MainForm2Tests : IDisposable
     {
-        static readonly Encoding SJis = Encoding.GetEncoding("Shift_JIS");
+        static Encoding SJis = Encoding.GetEncoding("Shift_JIS");
+        string dir = Path.Combine(Path.GetTempPath(), "fmMain2" + Guid.NewGuid().ToString("N"));
+
+        public MainForm2Tests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
 
         static fmMain NewForm()
         {
@@ -29,21 +39,39 @@ namespace LabdaqLogger.Tests
             Assert.Equal(DaqControl.enumMsrStatus.SampleEnd, DaqControl.MsrStatus());
         }
 
-        static string TempFile(string ext)
+        string TempFile(string ext)
         {
-            return Path.Combine(Path.GetTempPath(), "fmMain2" + Guid.NewGuid().ToString("N") + ext);
+            return Path.Combine(dir, Guid.NewGuid().ToString("N") + ext);
         }
 
         // A text data file as MsrFile writes it: one channel, no X column
         static void WriteCsv(string fname, double interval, double[] v)
         {
-            File.WriteAllLines(fname, new[] { "StartTime,2024/01/01 00:00:00.000", "Interval," + interval.ToString("R") + ",sec", "XData,0", "ch0", "V" }
-                .Concat(v.Select(x => x.ToString("R"))), SJis);
+            string[] lines = new string[5 + v.Length];
+            lines[0] = "StartTime,2024/01/01 00:00:00.000";
+            lines[1] = "Interval," + interval.ToString("R") + ",sec";
+            lines[2] = "XData,0";
+            lines[3] = "ch0";
+            lines[4] = "V";
+            for (int i = 0; i < v.Length; i++)
+                lines[5 + i] = v[i].ToString("R");
+            File.WriteAllLines(fname, lines, SJis);
         }
 
         static double[] Values(int cg, int ch)
         {
-            return MsrChannel.DataChannel[cg, ch].DataDbl.Take(MsrChannel.DataChannel[cg, ch].DataNum).ToArray();
+            double[] v = new double[MsrChannel.DataChannel[cg, ch].DataNum];
+            Array.Copy(MsrChannel.DataChannel[cg, ch].DataDbl, v, v.Length);
+            return v;
+        }
+
+        // the mean of the first n samples
+        static double Mean(int cg, int ch, int n)
+        {
+            double sum = 0;
+            for (int i = 0; i < n; i++)
+                sum += MsrChannel.DataChannel[cg, ch].DataDbl[i];
+            return sum / n;
         }
 
         [Fact]
@@ -69,6 +97,35 @@ namespace LabdaqLogger.Tests
                 Assert.Equal(a.Length, b.Length);
                 for (int i = 0; i < a.Length; i++)
                     Assert.Equal(a[i], b[i], 1e-6);
+                f.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData(1, ".dat")]
+        [InlineData(2, ".mat")]
+        [InlineData(4, ".bin")]
+        public void SaveDataFile_WritesTheDataset_ThatOpensAgainWithEqualValues(int type, string ext)
+        {
+            string file = TempFile(ext);
+            using (fmMain f = NewForm())
+            {
+                Measure(f, 300);
+                int ad = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
+
+                Assert.True(f.SaveDataFile(clsDataset.CurAdDsHandle, file, type));
+
+                int cg = clsDataset.Datasets[f.OpenDataFile(file)].ChannelGroupHandle;
+                Assert.Equal(MsrChannel.GDataChannel[ad].ChannelNum, MsrChannel.GDataChannel[cg].ChannelNum);
+                Assert.Equal(MsrChannel.GDataChannel[ad].Interval, MsrChannel.GDataChannel[cg].Interval, 12);
+                for (int ch = 0; ch < MsrChannel.GDataChannel[ad].ChannelNum; ch++)
+                {
+                    // LabChart rows hold every channel, so an empty channel comes back as zeros
+                    double[] a = Values(ad, ch), b = Values(cg, ch);
+                    Assert.True(b.Length >= a.Length);
+                    for (int i = 0; i < a.Length; i++)
+                        Assert.Equal(a[i], b[i], 1e-6);
+                }
                 f.Close();
             }
         }
@@ -124,7 +181,7 @@ namespace LabdaqLogger.Tests
                 f.OpenDataFile(file);
 
                 f.mnuSheet_Click(null, EventArgs.Empty);
-                SheetCtrl s = (SheetCtrl)f.OwnedForms.Last().Controls[0];
+                SheetCtrl s = (SheetCtrl)f.OwnedForms[f.OwnedForms.Length - 1].Controls[0];
                 Assert.Equal("ch0", s.GetCellData(1, 0));
                 Assert.Equal("0.500000", s.GetCellData(0, 3));
                 Assert.Equal("2.500000", s.GetCellData(1, 3));
@@ -137,10 +194,13 @@ namespace LabdaqLogger.Tests
         }
 
         [Fact]
-        public void PrintPreview_RendersEveryPageOfTheDatasetsPanel()
+        public void PrintPreview_PreviewsAsManyPagesAsPrintGraphCounts()
         {
             string file = TempFile(".csv");
-            WriteCsv(file, 0.1, Enumerable.Range(0, 600).Select(i => Math.Sin(i * 0.1)).ToArray());
+            double[] v = new double[600];
+            for (int i = 0; i < v.Length; i++)
+                v[i] = Math.Sin(i * 0.1);
+            WriteCsv(file, 0.1, v);
             using (fmMain f = NewForm())
             {
                 int ds = f.OpenDataFile(file);
@@ -184,8 +244,6 @@ namespace LabdaqLogger.Tests
         [Fact]
         public void LogSettings_LogToFileInTheChosenFolderIsKept_AndLinesGrow()
         {
-            string dir = TempFile("");
-            Directory.CreateDirectory(dir);
             using (fmMain f = NewForm())
             {
                 string old = clsComBase.LogFolder;
@@ -217,16 +275,16 @@ namespace LabdaqLogger.Tests
             {
                 int cg = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
                 Measure(f, 300);
-                double m0 = Values(cg, 0).Take(300).Average();
+                double m0 = Mean(cg, 0, 300);
                 Assert.True(Math.Abs(m0) > 0.05, m0.ToString());
 
                 f.mnuZero_Click(null, EventArgs.Empty);
                 Measure(f, 300);
-                Assert.Equal(0.0, Values(cg, 0).Take(300).Average(), 3);
+                Assert.Equal(0.0, Mean(cg, 0, 300), 3);
 
                 f.mnuZeroReset_Click(null, EventArgs.Empty);
                 Measure(f, 300);
-                Assert.Equal(m0, Values(cg, 0).Take(300).Average(), 3);
+                Assert.Equal(m0, Mean(cg, 0, 300), 3);
                 f.Close();
             }
         }

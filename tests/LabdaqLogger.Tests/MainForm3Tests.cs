@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using System.IO;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -25,13 +25,35 @@ namespace LabdaqLogger.Tests
         {
             f.mnuFuncGen_Click(null, EventArgs.Empty);
             int ds = clsDataset.CurFuncGenDsHandle;
-            f.cmbInputDs.SelectedIndex = Array.IndexOf(f.inputDsList, ds);
+            for (int i = 0; i < f.inputDsList.Length; i++)
+            {
+                if (f.inputDsList[i] == ds)
+                    f.cmbInputDs.SelectedIndex = i;
+            }
             return Values(clsDataset.Datasets[ds].ChannelGroupHandle, 0);
         }
 
         static double[] Values(int cg, int ch)
         {
-            return MsrChannel.DataChannel[cg, ch].DataDbl.Take(MsrChannel.DataChannel[cg, ch].DataNum).ToArray();
+            double[] v = new double[MsrChannel.DataChannel[cg, ch].DataNum];
+            Array.Copy(MsrChannel.DataChannel[cg, ch].DataDbl, v, v.Length);
+            return v;
+        }
+
+        static double Max(double[] v)
+        {
+            double m = v[0];
+            for (int i = 1; i < v.Length; i++)
+                m = Math.Max(m, v[i]);
+            return m;
+        }
+
+        static double Min(double[] v)
+        {
+            double m = v[0];
+            for (int i = 1; i < v.Length; i++)
+                m = Math.Min(m, v[i]);
+            return m;
         }
 
         static void Click(object control, string field)
@@ -41,7 +63,7 @@ namespace LabdaqLogger.Tests
         }
 
         [Fact]
-        public void FuncGen_OpensADatasetOfTheConfiguredLengthAndAmplitude()
+        public void FuncGenAndSampleData_OpenDatasetsOfTheirSignals()
         {
             using (fmMain f = NewForm())
             {
@@ -57,8 +79,19 @@ namespace LabdaqLogger.Tests
                 Assert.Same(f.FindDatasetTab(ds).Page, f.tabMain.SelectedTab);
                 Assert.Equal("Signal Gen", f.tabMain.SelectedTab.Text);
                 Assert.Equal(1000, v.Length);
-                Assert.Equal(3.0, v.Max(), 6);
-                Assert.Equal(-3.0, v.Min(), 6);
+                Assert.Equal(3.0, Max(v), 6);
+                Assert.Equal(-3.0, Min(v), 6);
+
+                // サンプルデータ: sine, square, triangle, sawtooth at 5 Hz, 2 s @ 1 kHz
+                f.mnuSample_Click(null, EventArgs.Empty);
+                Assert.Equal("サンプルデータ", f.tabMain.SelectedTab.Text);
+                int cg = clsDataset.Datasets[f.CurrentDsTab().DsHandle].ChannelGroupHandle;
+                Assert.Equal(4, MsrChannel.GDataChannel[cg].ChannelNum);
+                double[] sine = Values(cg, 0);
+                Assert.Equal(2000, sine.Length);
+                Assert.Equal(Max(sine), sine[50], 6);                       // a quarter period
+                Assert.Equal(sine[0], sine[200], 6);                        // one period
+                Assert.Equal(clsDataset.CurFuncGen.SignalTypeName[2], MsrChannel.DataChannel[cg, 1].Name);
                 f.Close();
             }
         }
@@ -84,6 +117,24 @@ namespace LabdaqLogger.Tests
         }
 
         [Fact]
+        public void Integral_OfASine_HasAmplitudeAOver2PiF()
+        {
+            using (fmMain f = NewForm())
+            {
+                GenerateInput(f);                                           // 10 sin(2π 10 t)
+
+                f.mnuIntegral_Click(null, EventArgs.Empty);                 // 速度 (IntegralMode 0)
+
+                int cg = clsDataset.Datasets[clsDataset.CurIntegralDsHandle].ChannelGroupHandle;
+                double[] v = Values(cg, 0);
+                Assert.Equal(10000, v.Length);
+                // m/s² in, cm/s out: 100 · 10 / (2π · 10)
+                Assert.Equal(100.0 * 10.0 / (2 * Math.PI * 10.0), (Max(v) - Min(v)) / 2, 1);
+                f.Close();
+            }
+        }
+
+        [Fact]
         public void Fft_OfASine_PeaksAtItsFrequency()
         {
             using (fmMain f = NewForm())
@@ -95,7 +146,12 @@ namespace LabdaqLogger.Tests
 
                 int cg = clsDataset.Datasets[clsDataset.CurFftDsHandle].ChannelGroupHandle;
                 double[] s = Values(cg, 0);
-                int peak = Array.IndexOf(s, s.Max());
+                int peak = 0;
+                for (int i = 0; i < s.Length; i++)
+                {
+                    if (s[i] > s[peak])
+                        peak = i;
+                }
                 Assert.Equal(50.0, peak * MsrChannel.GDataChannel[cg].Interval, 0);
                 f.Close();
             }
@@ -138,12 +194,24 @@ namespace LabdaqLogger.Tests
         }
 
         [Fact]
-        public void DigitalPanel_DetachesToAWindow_AndComesBackWhenItCloses()
+        public void DigitalPanel_SettingsAndTheirLbgFile_AndItsOwnWindow()
         {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lbg");
             using (fmMain f = NewForm())
             {
                 fmMain.clsDsTab t = f.DsTabs[clsDataset.CurAdDsHandle];
                 GPanelCtrl2 d = t.Digitals[0];
+                int gp = clsDataset.Datasets[t.DsHandle].GpanelHandle[clsDataset.Datasets[t.DsHandle].GPanelNum];
+
+                DialogTests.OkOnShow(2, 40);                                // 値の文字サイズ
+                Click(d, "SetConfigToolStripMenuItem");                     // デジタル表示設定
+                Assert.Equal(40, GraphCom.GraphConfig[gp, 0].LChannnelDraw[0].LineSize);
+                // what the save and load menus do with the file their dialogs give
+                Assert.True(GraphCom.SaveGPanelConfigDigital(gp, file));
+                GraphCom.GraphConfig[gp, 0].LChannnelDraw[0].LineSize = 10;
+                Assert.True(GraphCom.LoadGPanelConfigDigital(gp, file));
+                Assert.Equal(40, GraphCom.GraphConfig[gp, 0].LChannnelDraw[0].LineSize);
+                File.Delete(file);
 
                 Click(d, "OpenNewWindowToolStripMenuItem");                 // 別ウインドウにする
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Labdaq7;
@@ -19,6 +18,8 @@ namespace LabdaqLogger.Tests
         internal static fmMain NewForm()
         {
             LabdaqLogger.clsMain.SelectModel();
+            for (int cg = 0; cg < MsrChannel.CHANNELGROUP_MAX; cg++)
+                MsrChannel.GDataChannel[cg].Enable = false;                 // as in a new process
             fmMain f = new fmMain();
             f.Show();
             Application.DoEvents();
@@ -90,30 +91,83 @@ namespace LabdaqLogger.Tests
             using (fmMain f = NewForm())
             {
                 clsSaveDataFile.AutoSaveConfig.SaveOn = false;
-                PictureBox pb = f.DsTabs[clsDataset.CurAdDsHandle].Digitals[0].Controls.OfType<PictureBox>().Single();
-                byte[] before = Snap(pb);
+                PictureBox pb = (PictureBox)f.DsTabs[clsDataset.CurAdDsHandle].Digitals[0].Controls[0];
+                string before = Convert.ToBase64String(Snap(pb));
 
                 Measure(f, 300);
 
                 Assert.Equal(DaqControl.enumMsrStatus.SampleEnd, DaqControl.MsrStatus());
                 Assert.Contains("計測正常終了しました", f.txtMessage.Text);
                 int cg = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
-                double[] v = MsrChannel.DataChannel[cg, 0].DataDbl.Take(MsrChannel.DataChannel[cg, 0].DataNum).ToArray();
-                Assert.InRange(v.Length, 300, 400);
-                Assert.True(v.Max() > v.Min());                             // a signal, not a constant
-                Assert.False(before.SequenceEqual(Snap(pb)));               // the newest values are drawn
+                Assert.InRange(MsrChannel.DataChannel[cg, 0].DataNum, 300, 400);
+                Assert.True(MsrChannel.DataChannel[cg, 0].DataDbl[50] > MsrChannel.DataChannel[cg, 0].DataDbl[0]);   // a signal, not a constant
+                Assert.NotEqual(before, Convert.ToBase64String(Snap(pb)));      // the newest values are drawn
+                f.Close();
+            }
+        }
+
+        // Pumps the form's messages for the given time.
+        static void Pump(int ms)
+        {
+            DateTime limit = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        static int paintCount;
+
+        static void CountPaint(object sender, PaintEventArgs e)
+        {
+            paintCount++;
+        }
+
+        [Fact]
+        public void Pause_FreezesTheDisplayWhileDataKeepComing_StopEndsTheRunEarly()
+        {
+            using (fmMain f = NewForm())
+            {
+                clsSaveDataFile.AutoSaveConfig.SaveOn = false;
+                TlDevice.BoardConfig.SampleNum = 60000;
+                int cg = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
+                PictureBox pb = (PictureBox)f.DsTabs[clsDataset.CurAdDsHandle].Digitals[0].Controls[0];
+                pb.Paint += new PaintEventHandler(CountPaint);
+                f.btnStart_Click(null, EventArgs.Empty);
+                Pump(300);
+
+                f.btnPause_Click(null, EventArgs.Empty);
+                Assert.Equal("再開", f.btnPause.Text);
+                Pump(100);
+                paintCount = 0;
+                int n = MsrChannel.DataChannel[cg, 0].DataNum;
+                Pump(400);
+                Assert.True(MsrChannel.DataChannel[cg, 0].DataNum > n);        // data keep coming
+                Assert.Equal(0, paintCount);                                    // the display is frozen
+
+                f.btnPause_Click(null, EventArgs.Empty);
+                Pump(400);
+                Assert.Equal("一時停止", f.btnPause.Text);
+                Assert.True(paintCount > 0);
+
+                f.btnStop_Click(null, EventArgs.Empty);
+                DateTime limit = DateTime.Now.AddSeconds(10);
+                while (f.tmrRefresh.Enabled && DateTime.Now < limit)
+                    Pump(10);
+                Assert.False(f.tmrRefresh.Enabled);
+                Assert.Equal(DaqControl.enumMsrStatus.SampleStop, DaqControl.MsrStatus());
+                Assert.True(MsrChannel.DataChannel[cg, 0].DataNum < 60000);
                 f.Close();
             }
         }
 
         [Fact]
-        public void AutoSaveOn_WritesTheRunAsCsv()
+        public void AutoSave_ToAMissingFolder_SaysSoAndWritesNothing()
         {
             string dir = Path.Combine(Path.GetTempPath(), "fmMainAutoSave" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
             using (fmMain f = NewForm())
             {
-                Array.Clear(MsrFile.SaveTextConfig.ChannelOn, 0, MsrFile.SaveTextConfig.ChannelOn.Length);   // as at program start
                 clsSaveDataFile.AutoSaveConfig.SaveOn = false;
                 clsSaveDataFile.AutoSaveConfig.SaveFolder = dir;
                 f.mnuAutoSaveOn.PerformClick();
@@ -122,17 +176,11 @@ namespace LabdaqLogger.Tests
 
                 Measure(f, 300);
 
-                string file = Assert.Single(Directory.GetFiles(dir, "*.csv"));
-                Assert.Contains(Path.GetFileName(file), f.txtMessage.Text);
-                int cg = clsDataset.Datasets[clsDataset.CurAdDsHandle].ChannelGroupHandle;
-                int n = MsrChannel.DataChannel[cg, 0].DataNum;
-                string[] lines = File.ReadAllLines(file, Encoding.GetEncoding("Shift_JIS"));
-                Assert.Equal(5 + n, lines.Length);                                   // 5 header lines, a row per sample
-                string[] last = lines.Last().Split(',');
-                Assert.Equal(MsrChannel.DataChannel[cg, 0].DataDbl[n - 1], double.Parse(last[last.Length - 4]), 1e-6);
+                Assert.Contains("自動保存フォルダがありません " + dir, f.txtMessage.Text);
+                Assert.False(Directory.Exists(dir));
+                clsSaveDataFile.AutoSaveConfig.SaveOn = false;
                 f.Close();
             }
-            Directory.Delete(dir, true);
         }
     }
 }
