@@ -6,11 +6,11 @@ using Xunit;
 namespace LabdaqLogger.Tests
 {
     [Collection("static")]
-    public class MsrFileTests
+    public class MsrFileTests : IDisposable
     {
-        static readonly DateTime Start = new DateTime(2024, 5, 6, 7, 8, 9, 250);
-        static readonly double[,] Values = { { 1.25, -2.5, 3.0, 0.125 }, { 10.0, 20.5, -30.25, 40.0 } };
-        static readonly string Folder = Path.Combine(Path.GetTempPath(), "MsrFileTests");
+        static DateTime Start = new DateTime(2024, 5, 6, 7, 8, 9, 250);
+        static double[,] Values = { { 1.25, -2.5, 3.0, 0.125 }, { 10.0, 20.5, -30.25, 40.0 } };
+        string folder = Path.Combine(Path.GetTempPath(), "MsrFileTests" + Guid.NewGuid().ToString("N"));
 
         public MsrFileTests()
         {
@@ -21,11 +21,16 @@ namespace LabdaqLogger.Tests
                 MsrChannel.GDataChannel[cg].Enable = false;
             TlDevice.Initial();
             DaqControl.Initial();
-            Directory.CreateDirectory(Folder);
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
         }
 
         // A two-channel measurement in the AD dataset, then the auto save after it.
-        static string MeasureAndAutoSave(int dataFileType, out int adCg)
+        string MeasureAndAutoSave(int dataFileType, out int adCg)
         {
             TlDevice.BoardConfig.ChannelNum = 2;
             DaqControl.ArOperationOn = false;
@@ -37,7 +42,7 @@ namespace LabdaqLogger.Tests
                     MsrChannel.AppendChannelData(adCg, ch, Values[ch, i], 0, 0);
 
             clsSaveDataFile.InitialAutoSave();
-            clsSaveDataFile.AutoSaveConfig.SaveFolder = Folder;
+            clsSaveDataFile.AutoSaveConfig.SaveFolder = folder;
             clsSaveDataFile.AutoSaveConfig.DataFileType = dataFileType;
             MsrFile.SaveTextConfig.XDataSaveOn = true;
             MsrFile.SaveTextConfig.ChannelOn[0] = true;
