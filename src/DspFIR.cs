@@ -721,12 +721,12 @@ namespace Labdaq7
                             nfwd = nbwd - LastIdx;
                             for (WrkCnt1 = 0.0; WrkCnt1 <= WrkCnt; WrkCnt1++)
                             {
-                                OutArray[n] = OutArray[n] + HsArray[(int)WrkCnt1] * (BuffArray[1, nfwd] + BuffArray[1, nbwd]);
+                                OutArray[n] = OutArray[n] + HsArray[(int)WrkCnt1] * (BuffSample(InArray, nfwd) + BuffSample(InArray, nbwd));
                                 nfwd++;
                                 nbwd--;
                             }
                             if (FirstZero)
-                                OutArray[n] = OutArray[n] + HsArray[(int)(WrkCnt + 1.0)] * BuffArray[1, nfwd];
+                                OutArray[n] = OutArray[n] + HsArray[(int)(WrkCnt + 1.0)] * BuffSample(InArray, nfwd);
                         }
                         BuffPtr++;
                     }
@@ -738,6 +738,11 @@ namespace Labdaq7
             }
 
             return Ok;
+        }
+
+        private double BuffSample(double[] InArray, int Idx)
+        {
+            return Idx >= 0 ? InArray[Idx] : BuffArray[0, FIRHsArrayDimMax + Idx];
         }
 
         /// <summary>
@@ -880,7 +885,7 @@ namespace Labdaq7
                 // The comb impulse response is 0.5 at lag 0 and -0.5 at lag NCombDelay. This
                 // matches the time-domain comb filter above.
                 WorkArray[0] = 0.5;
-                WorkArray[NCombDelay] = -0.5;
+                WorkArray[NCombDelay % FFTDim] -= 0.5;
             }
             else
                 for (n = 0; n < HsArrayDim; n++)
@@ -943,7 +948,8 @@ namespace Labdaq7
                 WorkArgument = OffsArgument - BeforeArctg;
                 WorkArgument = WorkArgument <= Math.PI / 2.0 ? WorkArgument : WorkArgument - Math.PI;
                 WorkArgument = WorkArgument <= (Math.PI / 2.0) ? WorkArgument : WorkArgument - Math.PI;
-                WorkArgument = WorkArgument >= -Math.PI ? WorkArgument : WorkArgument + Math.PI;
+                WorkArgument = WorkArgument >= -Math.PI / 2.0 ? WorkArgument : WorkArgument + Math.PI;
+                WorkArgument = WorkArgument >= -Math.PI / 2.0 ? WorkArgument : WorkArgument + Math.PI;
                 PhaseArray[Idx] = PhaseArray[Idx - 1] + WorkArgument;
             }
         }
