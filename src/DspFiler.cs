@@ -472,10 +472,13 @@ namespace Labdaq7
                     FirConf[FilterType].DimensionMode = DimensionMode;
                     FirConf[FilterType].Dimension = Dimension;
                     FirConf[FilterType].ElimWidthFreq = ElimWidthFreq;
-                    // The return value is not checked here because the same ratios were validated
-                    // above. When the order is manual, an out-of-range ElimWidthFreq makes it
-                    // store 0 for both normalised widths.
-                    GetBANDNorm(BaseFreq, BandWidthFreq, ElimWidthFreq, ref wk1, ref wk2);
+                    // In automatic order mode the same ratios were validated above. When the order
+                    // is manual, an out-of-range ElimWidthFreq makes it return 0 for both
+                    // normalised widths, so the band ratio checked above is taken again.
+                    if (GetBANDNorm(BaseFreq, BandWidthFreq, ElimWidthFreq, ref wk1, ref wk2) == false)
+                    {
+                        wk1 = (BandWidthFreq / 2.0) / BaseFreq;
+                    }
                     FirConf[FilterType].BandWidthNorm = wk1;
                     FirConf[FilterType].ElimWidthNorm = wk2;
 
@@ -722,6 +725,7 @@ namespace Labdaq7
                             retstatus = "Dimension Error";
                             return ret;
                         }
+                        wk1 = (BandWidthFreq / 2.0) / BaseFreq;
                     }
                     else
                     {
@@ -767,6 +771,7 @@ namespace Labdaq7
                     {
                         CheckIirFilter.FilterDimPreferred = true;
                         CheckIirFilter.FilterDim = IirConf[FilterType].Dimension;
+                        CheckIirFilter.BandWidth = IirConf[FilterType].BandWidthNorm;
                     }
 
                     IirConf[FilterType].BaseFreq = CheckIirFilter.FreqCutOff;
