@@ -147,13 +147,16 @@ namespace Labdaq7
         public double BandWidth { get { return NrmlBandWidth; }
             
             set { if (value != NrmlBandWidth) { NrmlBandWidth = value;
-                        // Only band filters are redesigned right away when the bandwidth changes.
-                        // For other types the new width waits until the next redesign, even though
-                        // the inverse-Chebyshev LPF and HPF use it in prewarping.
+                        // Band filters, and the inverse-Chebyshev LPF and HPF that use the width in
+                        // prewarping, are redesigned right away when the bandwidth changes. For
+                        // other cases the new width waits until the next redesign.
                         switch (IIRFilterType) {
                             case DspCommon.TFilterType.ftBPF:
                             case DspCommon.TFilterType.ftBRF:
-                                FSetupDone = FilterSetup(); break; } } } }
+                                FSetupDone = FilterSetup(); break;
+                            default:
+                                if (IIRFilterShape == TFilterShape.fsIChebyshev) FSetupDone = FilterSetup();
+                                break; } } } }
         public double ElimWidth { get { return NrmlElimWidth; } set {
                 if (value != NrmlElimWidth) { NrmlElimWidth = value;
                         FSetupDone = FilterSetup(); } } }
@@ -309,10 +312,9 @@ namespace Labdaq7
                 case TFilterShape.fsIChebyshev:
 
 
-                    // Chebyshev order is acosh-based in theory. Acos is used here, so real results
-                    // depend on its arguments being at most 1. A NaN or non-positive result ends
-                    // up as order 30 through the check below.
-                    ArrayDim = Math.Acos(1.0 / delA_delP) / Math.Acos(1.0 / sinW);
+                    // Chebyshev order is acosh-based, written here as log(x + sqrt(x²-1)). A NaN
+                    // or non-positive result ends up as order 30 through the check below.
+                    ArrayDim = Math.Log(1.0 / delA_delP + Math.Sqrt(1.0 / (delA_delP * delA_delP) - 1.0)) / Math.Log(1.0 / sinW + Math.Sqrt(1.0 / (sinW * sinW) - 1.0));
                     break;
                 default:
                     // Butterworth order is log(ratio)/log(selectivity). With sinW below 1, both
@@ -321,8 +323,8 @@ namespace Labdaq7
                     break;
             }
 
-            // The count goes through the HsArrayDim setter, so band types pass an even value into
-            // the doubling below.
+            // The prototype count is stored as is, and the doubling below reads the stored value
+            // directly, so an odd prototype order is kept for band types.
             HsArrayDim = (int)Math.Ceiling(ArrayDim);
 
 
@@ -334,7 +336,7 @@ namespace Labdaq7
 
                     // A band filter doubles the prototype order, since each low-pass pole maps to
                     // two band poles.
-                    HsArrayDim = 2 * HsArrayDim;
+                    HsArrayDim = 2 * HsArrayDimension;
                     break;
                 default:
                     break;
@@ -1264,8 +1266,8 @@ namespace Labdaq7
 
         /// <summary>
         /// Unwraps atan2 phase across the bins. The start value is bin 1 snapped to a multiple of
-        /// pi/2. A jump above pi/3 (the pi/2 test included) is taken as a wrap and is shifted by
-        /// pi. The steps accumulate from that start, so the curve is continuous.
+        /// pi/2. A jump beyond pi/2 either way is taken as a wrap and is shifted by pi, up to
+        /// twice. The steps accumulate from that start, so the curve is continuous.
         /// </summary>
         public void CalcPhaseShift(ref double[] FFTReArray, ref double[] FFTImArray, ref double[] PhaseArray)
         {
@@ -1287,9 +1289,11 @@ namespace Labdaq7
                 D_P = Phase - PrePhase;
                 if (D_P > 0.5 * Math.PI)
                     D_P = D_P - Math.PI;
-                if (D_P > Math.PI / 3.0)
+                if (D_P > 0.5 * Math.PI)
                     D_P = D_P - Math.PI;
-                if (D_P < -1.0 * Math.PI)
+                if (D_P < -0.5 * Math.PI)
+                    D_P = D_P + Math.PI;
+                if (D_P < -0.5 * Math.PI)
                     D_P = D_P + Math.PI;
                 PhaseArray[i] = PhaseArray[i - 1] + D_P;
             }
