@@ -95,8 +95,9 @@ namespace Labdaq7 {
                 // The jump is brought back by subtracting or adding pi, not 2pi, so steps are
                 // folded modulo pi. The checks run in sequence, so one step can be shifted twice.
                 if (Value3 > Math.PI/2) Value3 -= Math.PI;
-                if (Value3 > Math.PI/3) Value3 -= Math.PI;
-                if (Value3 < -Math.PI) Value3 += Math.PI;
+                if (Value3 > Math.PI/2) Value3 -= Math.PI;
+                if (Value3 < -Math.PI/2) Value3 += Math.PI;
+                if (Value3 < -Math.PI/2) Value3 += Math.PI;
                 // Accumulated on the already unwrapped previous output, so the result is a running
                 // sum of folded steps.
                 DataArray[i] = DataArray[i-1] + Value3;
