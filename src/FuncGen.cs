@@ -201,8 +201,11 @@ namespace Labdaq7
             //Linear Conversion
             dm = FuncGenConfig.MaxAmplitude - FuncGenConfig.MinAmplitude;
             dt = FuncGenConfig.MaxAmplitude + FuncGenConfig.MinAmplitude;
-            // Samples are appended even when the generator's Status is false, in which case SrcDat
-            // keeps whatever it already held.
+            // Nothing is appended when the generator's Status is false.
+            if (!Status)
+            {
+                return false;
+            }
             for (i = 0; i < N; i++)
             {
                 // This maps -1..+1 linearly onto MinAmplitude..MaxAmplitude. Example: Max=10 and
