@@ -284,12 +284,15 @@ namespace Labdaq7
                         SizeF nametd = new SizeF();
                         tfo = new Font("MS Gothic", i);
                         nametd = gr.MeasureString(nametext, tfo);
+                        tfo.Dispose();
                         SizeF unittd = new SizeF();
                         tfo = new Font("MS Gothic", i);
                         unittd = gr.MeasureString(unittext, tfo);
+                        tfo.Dispose();
                         SizeF vtd = new SizeF();
                         tfo = new Font("MS Gothic", i * 2);
                         vtd = gr.MeasureString(vtext, tfo);
+                        tfo.Dispose();
 
                         if (j == 0)
                         {
@@ -435,10 +438,10 @@ namespace Labdaq7
                                             - useuwidth;
             float uu = grwidth / grcon.XDivNum - width * 2;
             yy = 5;
-            // The row height spreads all channels over XDivNum panel heights. With 4 channels,
-            // XDivNum 2 and a grheight of 200: (400 - 10) / 4 = 97.5.
+            // The row height spreads the rows of all columns over XDivNum panel heights. With 4
+            // channels, XDivNum 2 and a grheight of 200: (400 - 10) / 4 = 97.5.
             float vh = (grheight * grcon.XDivNum
-                                  - height * 2) / j;
+                                  - height * 2) / (((j + grcon.XDivNum - 1) / grcon.XDivNum) * grcon.XDivNum);
 
             Rectangle rfill = new Rectangle(
                    0, 0, grwidth, grheight);
@@ -446,10 +449,10 @@ namespace Labdaq7
             //塗りつぶし
             gr.FillRectangle(brushmark, rfill);
 
-            // j is reused here as the number of channels per column, truncated and at least 1. k =
+            // j is reused here as the number of channels per column, rounded up and at least 1. k =
             // i % j is the row and i / j is the column. With 4 channels and XDivNum 2, channel 3
             // goes in row 1 of column 1.
-            j = grcon.LgYChannelNum / grcon.XDivNum;
+            j = (grcon.LgYChannelNum + grcon.XDivNum - 1) / grcon.XDivNum;
             if (j < 1)
             {
                 j = 1;
@@ -507,6 +510,14 @@ namespace Labdaq7
                 gr.DrawLine(mPen, linex1, liney, linex2, liney);
 
             }
+            nametdfo.Dispose();
+            textdfo.Dispose();
+            textunitdfo.Dispose();
+            brushmark.Dispose();
+            brushval.Dispose();
+            brushname.Dispose();
+            brushunit.Dispose();
+            mPen.Dispose();
         }
 
     
