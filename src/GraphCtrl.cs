@@ -580,9 +580,11 @@ namespace Labdaq7
             DialogResult ret;
             fmSetGraphWindowRight cform = new fmSetGraphWindowRight(GPanelNo, GraphNo, GChannelNo);
 
+            MoveGrconToGraphCom();
             ret = cform.ShowDialog();
             if (ret == DialogResult.OK)
             {
+                MoveGrconFromGraphCom();
                 GraphCom.SetGraphGridControlItemByDiv(ref grcon, GChannelNo, GraphDef.enumGridClass.Right);
                 GraphCom.MoveNearPositionGraphGridByInternalBase(ref grcon, GChannelNo, GraphDef.enumGridClass.Right);
                 UpdateGraphConfig();
@@ -593,9 +595,11 @@ namespace Labdaq7
             DialogResult ret;
             fmSetGraphWindowBottom cform = new fmSetGraphWindowBottom(GPanelNo, GraphNo, GChannelNo);
 
+            MoveGrconToGraphCom();
             ret = cform.ShowDialog();
             if (ret == DialogResult.OK)
             {
+                MoveGrconFromGraphCom();
                 GraphCom.SetGraphGridControlItemByDiv(ref grcon, GChannelNo, GraphDef.enumGridClass.Bottom);
                 GraphCom.MoveNearPositionGraphGridByInternalBase(ref grcon, GChannelNo, GraphDef.enumGridClass.Bottom);
                 UpdateGraphConfig();
@@ -4966,7 +4970,7 @@ namespace Labdaq7
             GraphCom.SetGraphGridDivByDataMaxMin(ref grcon, GChannelNo, grid);
             GraphCom.SetGraphGridControlItemByDiv(ref grcon, GChannelNo, grid);
             double mid = (grcon.XDataMax + grcon.XDataMin)/2;
-            double midsec = (grcon.XDateTimeMax - grcon.XDateTimeMax).TotalSeconds / 2;
+            double midsec = (grcon.XDateTimeMin - grcon.XDateTimeMax).TotalSeconds / 2;
             DateTime midd = grcon.XDateTimeMax.AddSeconds(midsec);
 
             GraphCom.MoveGraphGridBySetValueMid(ref grcon, GChannelNo, grid, mid, midd);
