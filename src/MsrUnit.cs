@@ -1290,8 +1290,9 @@ namespace Labdaq7
             {
                 if (UnitConfig[ugrp, unit].UnitName != "")
                 {
-                    // The text starts with a two-digit slot number and a colon. SetUnitListIndex
-                    // and GetUnitListIndex read the selection back from the first two characters.
+                    // The text starts with a slot number of at least two digits and a colon.
+                    // SetUnitListIndex and GetUnitListIndex read the selection back from the text
+                    // before the colon.
                     string temp = unit.ToString("00") + ":" + UnitConfig[ugrp,unit].UnitName;
                     lst.Items.Add(temp);
                 }
@@ -1338,9 +1339,9 @@ namespace Labdaq7
                 string tuint;
                 tuint = lst.Items[i].ToString();
 
-                // If the first two characters do not parse, unit becomes 0 and that item matches a
+                // If the text before the colon does not parse, unit becomes 0 and that item matches a
                 // setindex of 0.
-                int.TryParse(tuint.Substring(0, 2), out unit);
+                int.TryParse(tuint.Split(':')[0], out unit);
                 if (unit == setindex)
                 {
                     lst.SelectedIndex = i;
@@ -1375,7 +1376,7 @@ namespace Labdaq7
             tunit = lst.Items[lst.SelectedIndex].ToString();
             // This is the reverse of the "00:" prefix written by GetUnitList. A SelectedIndex of
             // -1 would fail on the Items lookup.
-            int.TryParse(tunit.Substring(0, 2), out unit);
+            int.TryParse(tunit.Split(':')[0], out unit);
 
             return (unit);
         }
@@ -1502,6 +1503,7 @@ namespace Labdaq7
             // This uses the same base-unit product as IncUnitSymbolValue, so that a step up
             // followed by a step down can return to the same scale.
             double orgdiv = UnitConfig[ugrp, unit].SymbolValue[symbol] * divvalue;
+            int orgsym = symbol;
             double samplediv;
 
             //上の値から見つける
@@ -1542,7 +1544,10 @@ namespace Labdaq7
             // This returns false only when nothing smaller exists, which happens at the bottom
             // step of the lowest symbol. In that case symbol and divvalue are left unchanged.
             if ((sym == -1) && (idx == -1))
+            {
+                symbol = orgsym;
                 return false;
+            }
 
             symbol = sym;
             divvalue = UnitConfig[ugrp, unit].IndexValue[sym, idx];
