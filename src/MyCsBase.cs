@@ -778,7 +778,16 @@ namespace Labdaq7
             string wsecstr;
             // The fraction is formatted as "0.xxxs", and Substring(1) later drops the leading 0,
             // leaving ".xxxs" to append to the whole seconds.
-            wsecstr = (dsecval - Math.Truncate(dsecval)).ToString("0.000s");
+            wsecstr = Math.Abs(dsecval - Math.Truncate(dsecval)).ToString("0.000s");
+            // A fraction that rounds up to "1.000s" carries into the whole seconds.
+            if (wsecstr.StartsWith("1", StringComparison.Ordinal))
+            {
+                if (dsecval < 0)
+                    isecval--;
+                else
+                    isecval++;
+                wsecstr = "0.000s";
+            }
             wsec = isecval % 60;
             wmin = ((isecval - wsec) / 60) % 60;
             // whour is the full number of hours and is not taken modulo 24, so wday always comes
@@ -808,6 +817,10 @@ namespace Labdaq7
                 str = wday.ToString() + "d" + whour.ToString() + "h" + wmin.ToString() + "m" + wsec.ToString();
             }
             str = str + wsecstr.Substring(1);
+            // A negative value gets a leading minus, which also covers -1 < dsecval < 0, where
+            // every part is 0. The loop below keeps only the first minus.
+            if (dsecval < 0)
+                str = "-" + str;
             //			-(ﾏｲﾅｽ) が連続して発生することがあるので補正
             sstr = "";
             minusMin = 0;
@@ -839,11 +852,19 @@ namespace Labdaq7
             int i;
             string wsecstr;
             double swk;
-            swk = (dsecval - Math.Truncate(dsecval));
+            swk = Math.Abs(dsecval - Math.Truncate(dsecval));
             sstr = "f" + digit.ToString();
-            // With digit 0 the fraction can round to "1s"; Substring(1) then drops that digit,
+            // With digit 0 the fraction formats as "0s"; Substring(1) then drops that digit,
             // leaving just "s".
             wsecstr = swk.ToString(sstr) + "s";
+            if (wsecstr.StartsWith("1", StringComparison.Ordinal))
+            {
+                if (dsecval < 0)
+                    isecval--;
+                else
+                    isecval++;
+                wsecstr = (0.0).ToString(sstr) + "s";
+            }
             wsec = isecval % 60;
             wmin = ((isecval - wsec) / 60) % 60;
             whour = (isecval - wsec - wmin * 60) / 3600;
@@ -871,6 +892,10 @@ namespace Labdaq7
                 str = wday.ToString() + "d" + whour.ToString() + "h" + wmin.ToString() + "m" + wsec.ToString();
             }
             str = str + wsecstr.Substring(1);
+            // A negative value gets a leading minus, which also covers -1 < dsecval < 0, where
+            // every part is 0. The loop below keeps only the first minus.
+            if (dsecval < 0)
+                str = "-" + str;
             //			-(ﾏｲﾅｽ) が連続して発生することがあるので補正
             sstr = "";
             minusMin = 0;
@@ -1957,12 +1982,11 @@ namespace Labdaq7
                             break;
                         }
                         fields = line.Split(',');
-                        // Split always returns at least one field, so for any non-empty file both
-                        // counts are above zero and the tests below can only pass for an empty
-                        // file.
-                        ncomma += fields.Length;
+                        // Split returns one more field than there are delimiters, so one is
+                        // subtracted to count only the delimiters.
+                        ncomma += fields.Length - 1;
                         fields = line.Split('\t');
-                        ntab += fields.Length;
+                        ntab += fields.Length - 1;
                         count++;
                     }
                 }
@@ -1990,6 +2014,7 @@ namespace Labdaq7
             int ihour = lst4.SelectedIndex;
             int imin = lst5.SelectedIndex;
             int isec = lst6.SelectedIndex;
+            iday = Math.Min(iday, DateTime.DaysInMonth(iyear, imonth));
             string str = string.Format("{0}/{1}/{2} {3}:{4}:{5}", iyear, imonth, iday, ihour, imin, isec);
             DateTime dt = new DateTime(iyear, imonth, iday, ihour, imin, isec);
             return dt;
