@@ -795,11 +795,13 @@ namespace Labdaq7
             columnStart = 0;
 
             columnWidth = new int[columnDataMax];
+            columnAlignment = new TextAlignment[columnDataMax];
             int cx = 0;
             for (int i = 0; i < columnDataMax; i++)
             {
                 columnWidth[i] = CELL_WD_DEF;
                 cx += columnWidth[i];
+                columnAlignment[i] = TextAlignment.Center;
             }
 
             rowStart = 0;
