@@ -61,7 +61,7 @@ namespace Labdaq7
                     MsrConfig.AverageNum = 0;                   
                     MsrConfig.SamplingClockValue = 50 * 2;
                     MsrConfig.SamplingClockUnit = 0;            // nsec
-                    MsrConfig.SamplingClockSecValue = 0.00001;
+                    MsrConfig.SamplingClockSecValue = 0.0001;
                     break;
                 case (int)Btype.DAQ2504usb:
                     MsrConfig.SamplingClockMode = 0;
@@ -427,12 +427,11 @@ namespace Labdaq7
                         case 1: volt = 10.0 * bin / binh - 5.0; break;
                         case 2: volt = 5.0 * bin / binh - 2.5; break;
                         case 3: volt = 2.5 * bin / binh - 1.25; break;
-                        // Here the unipolar ranges are numbered 4 to 6. ConvertVoltToBin uses 7 to
-                        // 9 for this same board, so the two methods are not inverses of each other
-                        // for these ranges.
-                        case 4: volt = 10.0 * bin / binh; break;
-                        case 5: volt = 5.0 * bin / binh; break;
-                        case 6: volt = 2.5 * bin / binh; break;
+                        // The unipolar ranges are accepted both as 4 to 6 and as 7 to 9, the same
+                        // numbers ConvertVoltToBin accepts for this board.
+                        case 4: case 7: volt = 10.0 * bin / binh; break;
+                        case 5: case 8: volt = 5.0 * bin / binh; break;
+                        case 6: case 9: volt = 2.5 * bin / binh; break;
                     }
                     break;
 
@@ -514,9 +513,9 @@ namespace Labdaq7
                         case 2: res = binh * (volt + 2.5) / 5.0; break;     // -2.5 ~ +2.5V
                         case 3: res = binh * (volt + 1.25) / 2.5; break;     // -1.25 ~ +1.25V
 
-                        case 7: res = binh * (volt) / 10.0; break;     // 0 ~ +10V
-                        case 8: res = binh * (volt) / 5.0; break;     // 0 ~ +5V
-                        case 9: res = binh * (volt) / 2.5; break;     // 0 ~ +2.5V
+                        case 4: case 7: res = binh * (volt) / 10.0; break;     // 0 ~ +10V
+                        case 5: case 8: res = binh * (volt) / 5.0; break;     // 0 ~ +5V
+                        case 6: case 9: res = binh * (volt) / 2.5; break;     // 0 ~ +2.5V
                     }
                     break;
 
