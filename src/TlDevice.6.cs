@@ -303,7 +303,11 @@ namespace Labdaq7
                                 else
                                 {
                                     // Both channels must have data; if either count is 0, nothing
-                                    // is read and the loop keeps polling.
+                                    // is read and the drain ends.
+                                    if (intSt <= 0 || intLen <= 0)
+                                    {
+                                        break;
+                                    }
                                     if (intSt > 0 && intLen > 0)
                                     {
                                         // ループ制御用のbuffLenは最少の数値を逐次代入しているので、ここで最少数値を代入
@@ -1367,7 +1371,8 @@ namespace Labdaq7
                                     ADBuffBt0224_2 = new int[lonBtLen];
                                     bytDm = 1;
                                     // Channel 1 uses its own length variable, set from the
-                                    // uncapped count.
+                                    // channel 0 read length.
+                                    lonLenSum = lonBtLen;
                                     lonRetCodeBt0224 = TlInterface.TUSB0224ADM_Smpl_Data(strDevSerial, bytDm, ADBuffBt0224_2, ref lonLenSum);
                                     // USB から RAWデータ読み出しNG
                                     if (lonRetCodeBt0224 != 0)
