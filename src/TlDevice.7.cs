@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -335,7 +336,10 @@ namespace Labdaq7
 						{
 							// Only the first byte of numArray is filled and used, so each pass
 							// handles exactly one character.
-							TlDevice.networkStream[bnum].Read(numArray, 0, 1);
+							if (TlDevice.networkStream[bnum].Read(numArray, 0, 1) == 0)
+							{
+								throw new EndOfStreamException();
+							}
 							string str2 = Encoding.ASCII.GetString(numArray);
 							string str3 = str2.Substring(0, 1);
 							if (str3 == ">")
@@ -370,8 +374,11 @@ namespace Labdaq7
 											MsrStatus.status = TlDevice.enumMsrStatus.SampleError;
 											MsrStatus.ErrorCode = TlDevice.enumSamplingErrorCode.FuncError;
 											MsrStatus.ErrorMessage = "計測機器、計測データ変換エラー";
-											// This break leaves the read loop before the '>'
-											// prompt is seen.
+											// The rest of the reply is read up to the '>'
+											// prompt before this break leaves the read loop.
+											while (TlDevice.networkStream[bnum].Read(numArray, 0, 1) > 0 && numArray[0] != (byte)'>')
+											{
+											}
 											break;
 										}
 									}
@@ -438,6 +445,12 @@ namespace Labdaq7
 				MsrStatus.status = TlDevice.enumMsrStatus.SampleError;
 				MsrStatus.ErrorCode = TlDevice.enumSamplingErrorCode.FuncError;
 				MsrStatus.ErrorMessage = socketException.Message;
+			}
+			catch (IOException ioException)
+			{
+				MsrStatus.status = TlDevice.enumMsrStatus.SampleError;
+				MsrStatus.ErrorCode = TlDevice.enumSamplingErrorCode.FuncError;
+				MsrStatus.ErrorMessage = ioException.Message;
 			}
 		}
 
