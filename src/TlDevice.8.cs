@@ -346,8 +346,8 @@ namespace Labdaq7
 						tcpClient[BdNo].Connect(IpAddress, PortNumber);   // 新しいIPアドレスとポートで通信
 						networkStream[BdNo] = tcpClient[BdNo].GetStream();
 						// The 10-second timeouts make a silent device fail instead of hanging. A
-						// timeout shows up as an IOException, which SetupSamplingLan does not
-						// catch.
+						// timeout shows up as an IOException, which the helper methods report
+						// as a false result.
 						networkStream[BdNo].ReadTimeout = 10000;
 						networkStream[BdNo].WriteTimeout = 10000;
 
@@ -549,16 +549,17 @@ namespace Labdaq7
 				{
 					MessageBox.Show("計測開始エラー >" + SN.Message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
-					// The failed board's stream and client are closed but stay in the arrays.
-					// Because tcpClient[BdNo] is not null, the next call skips reconnecting and
-					// writes to the closed stream.
+					// The failed board's stream and client are closed and cleared from the
+					// arrays, so the next call connects again.
 					if (networkStream[BdNo] != null)
 					{
 						networkStream[BdNo].Close();
+						networkStream[BdNo] = null;
 					}
 					if (tcpClient[BdNo] != null)
 					{
 						tcpClient[BdNo].Close();
+						tcpClient[BdNo] = null;
 					}
 
 					return false;
@@ -596,6 +597,10 @@ namespace Labdaq7
 			{
 				return false;
 			}
+			catch (System.IO.IOException)
+			{
+				return false;
+			}
 		}
 
 
@@ -614,6 +619,7 @@ namespace Labdaq7
 					// so it can skip over a reply that was never read. StopSamplingLan depends on
 					// this because it does not read the "conv end" response.
 					int lenr = nstream.Read(ReadBuffer, 0, 1);
+					if (lenr == 0) return false;
 
 					string ResponseData = Encoding.ASCII.GetString(ReadBuffer);
 					if (ResponseData.Substring(0, 1) == ">")
@@ -625,6 +631,10 @@ namespace Labdaq7
 				return true;
 			}
 			catch (System.Net.Sockets.SocketException)
+			{
+				return false;
+			}
+			catch (System.IO.IOException)
 			{
 				return false;
 			}
@@ -663,6 +673,10 @@ namespace Labdaq7
 			{
 				return false;
 			}
+			catch (System.IO.IOException)
+			{
+				return false;
+			}
 		}
 
 		/// <summary>
@@ -678,6 +692,7 @@ namespace Labdaq7
 				while (true)
 				{
 					int lenr = nstream.Read(ReadBuffer, 0, 1);
+					if (lenr == 0) return false;
 					string RecData = Encoding.ASCII.GetString(ReadBuffer);
 					string Rec = RecData.Substring(0, 1);
 
@@ -706,6 +721,10 @@ namespace Labdaq7
 			{
 				return false;
 			}
+			catch (System.IO.IOException)
+			{
+				return false;
+			}
 		}
 
 		/// <summary>
@@ -730,6 +749,7 @@ namespace Labdaq7
 					while (true)
 					{
 						int lenr = nstream.Read(ReadBuffer, 0, 1);
+						if (lenr == 0) return false;
 						string RecData = Encoding.ASCII.GetString(ReadBuffer);
 						string Rec = RecData.Substring(0, 1);
 
