@@ -222,7 +222,7 @@ namespace Labdaq7
 
             //괄호내 ,문자를 ")+("문자로 변경
             int cLevel = 0;
-            int commaLevel = -1;
+            bool[] commaOpen = new bool[OPE_LEVEL_MAX];
             int[] openPos = new int[OPE_LEVEL_MAX];
             string bString = "";
             for (i = 0; i < rLen; i++)
@@ -231,15 +231,15 @@ namespace Labdaq7
                 if (ch == "(")
                 {
                     cLevel++;
-                    openPos[cLevel] = i + 1;
+                    openPos[cLevel] = bString.Length + 1;
                     bString += ch;
                 }
                 else if (ch == ")")
                 {
-                    if (cLevel == commaLevel)
+                    if (cLevel > 0 && commaOpen[cLevel])
                     {
                         bString += ")";
-                        commaLevel = -1;
+                        commaOpen[cLevel] = false;
                     }
                     cLevel--;
                     bString += ch;
@@ -248,9 +248,9 @@ namespace Labdaq7
                 {
                     if (cLevel > 0)
                     {
-                        if (commaLevel == -1)
+                        if (!commaOpen[cLevel])
                         {
-                            commaLevel = cLevel;
+                            commaOpen[cLevel] = true;
                             // The extra "(" goes right after the enclosing bracket, so the first
                             // argument is wrapped too. Only the first comma at a level inserts it;
                             // later commas add only ")+(".
@@ -288,14 +288,20 @@ namespace Labdaq7
                     {
                         case 0:
                             fIndex1 = OperaterLevel1Num;
+                            if (fIndex1 >= OPE_MAX)
+                                return false;
                             OperaterLevel1Header[fIndex1] = sBuffer;
                             break;
                         case 1:
                             fIndex2 = OperaterLevel2Num[fIndex1];
+                            if (fIndex2 >= OPE_MAX)
+                                return false;
                             OperaterLevel2Header[fIndex1, fIndex2] = sBuffer;
                             break;
                         case 2:
                             fIndex3 = OperaterLevel3Num[fIndex1, fIndex2];
+                            if (fIndex3 >= OPE_MAX)
+                                return false;
                             OperaterLevel3Header[fIndex1, fIndex2, fIndex3] = sBuffer;
                             break;
                         case 3:
@@ -377,7 +383,7 @@ namespace Labdaq7
                 OperaterLevel1HeaderIndex[i] = k;
                 if (k >= 0)
                 {
-                    rString = OperaterLevel0Formura.Replace(MathFuncList[k].ToLower(), "");
+                    rString = RemoveFuncName(OperaterLevel0Formura, MathFuncList[k].ToLower());
                     OperaterLevel0Formura = rString;
                 }
                 for (j = 0; j < OperaterLevel2Num[i]; j++)
@@ -386,7 +392,7 @@ namespace Labdaq7
                     OperaterLevel2HeaderIndex[i, j] = k;
                     if (k >= 0)
                     {
-                        rString = OperaterLevel1Formura[i].Replace(MathFuncList[k].ToLower(), "");
+                        rString = RemoveFuncName(OperaterLevel1Formura[i], MathFuncList[k].ToLower());
                         OperaterLevel1Formura[i] = rString;
                     }
                     for (u = 0; u < OperaterLevel3Num[i, j]; u++)
@@ -395,13 +401,23 @@ namespace Labdaq7
                         OperaterLevel3HeaderIndex[i, j, u] = k;
                         if (k >= 0)
                         {
-                            rString = OperaterLevel2Formura[i, j].Replace(MathFuncList[k].ToLower(), "");
+                            rString = RemoveFuncName(OperaterLevel2Formura[i, j], MathFuncList[k].ToLower());
                             OperaterLevel2Formura[i, j] = rString;
                         }
                     }
                 }
             }
             return true;
+        }
+        /// <summary>
+        /// Removes the function name in front of the first ")" placeholder that it directly precedes.
+        /// </summary>
+        private static string RemoveFuncName(string formura, string name)
+        {
+            int pos = formura.IndexOf(name + ")", StringComparison.Ordinal);
+            if (pos < 0)
+                return formura;
+            return formura.Remove(pos, name.Length);
         }
         /// <summary>
         /// Returns the MathFuncList index of the function name that the header ends with, or -1 if
@@ -780,12 +796,12 @@ namespace Labdaq7
                                 switch (opLevel)
                                 {
                                     case 0:
-                                        dPrdValue = OperaterLevel2Value[opIndex1, 0];
-                                        dValue = OperaterLevel2Value[opIndex1, 1];
+                                        dPrdValue = OperaterLevel2Value[l, 0];
+                                        dValue = OperaterLevel2Value[l, 1];
                                         break;
                                     case 1:
-                                        dPrdValue = OperaterLevel3Value[opIndex1, opIndex2, 0];
-                                        dValue = OperaterLevel3Value[opIndex1, opIndex2, 1];
+                                        dPrdValue = OperaterLevel3Value[opIndex1, l, 0];
+                                        dValue = OperaterLevel3Value[opIndex1, l, 1];
                                         break;
                                     case 2:
                                         break;
