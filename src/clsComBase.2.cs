@@ -77,7 +77,7 @@ namespace Labdaq7
 
 		 			TlDevice.MsrConfig.SamplingClockValue = 100;
 					TlDevice.MsrConfig.SamplingClockUnit = 0; //us
-					TlDevice.MsrConfig.SamplingClockSecValue = 0.00001;
+					TlDevice.MsrConfig.SamplingClockSecValue = 0.0001;
 					break;
 				case 3: //DPO70000D
 					TlDevice.MsrConfig.SamplingClockMode = 0; //Internal
