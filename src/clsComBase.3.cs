@@ -316,10 +316,10 @@ namespace Labdaq7
             DaqControl.ArOperation[15] = "ch15 = 2.0*ch6 + 1.5";
             DaqControl.ArOperation[16] = "ch16 = 3.0*ch7 + 2.5";
             DaqControl.ArOperation[17] = "ch17 = 4.0*ch8 + 3.5";
-            // Air density from temperature ch7 and pressure ch8: 1.293 scaled by 1/(1 + 0.00367*T)
-            // and by pressure over 101.325. At ch7 = 20 and ch8 = 101.325 this gives 1.293 /
+            // Air density from temperature ch16 and pressure ch17: 1.293 scaled by 1/(1 + 0.00367*T)
+            // and by pressure over 101.325. At ch16 = 20 and ch17 = 101.325 this gives 1.293 /
             // 1.0734 ≈ 1.205.
-            DaqControl.ArOperation[18] = "ch18 = (1.293/(1.0 + 0.00367*ch7))*(ch8/101.325)";
+            DaqControl.ArOperation[18] = "ch18 = (1.293/(1.0 + 0.00367*ch16))*(ch17/101.325)";
             // Flow speed as Sqrt(ch15) * Sqrt(2 / density), with density rebuilt here from ch16
             // and ch17 rather than read from ch18. At ch15 = 100, ch16 = 0 and ch17 = 101.325 this
             // gives 10 * Sqrt(2/1.293) ≈ 12.44.
