@@ -239,9 +239,8 @@ namespace Labdaq7
                                         GraphCom.GraphConfig[gp, ch].BackColor =
                                             System.Drawing.Color.Snow;
                                     }
-                                    // Each sub panel Y shows channel Y, but every window takes its
-                                    // unit from channel 0, so all sub panels are labelled with
-                                    // channel 0's unit even when channels differ.
+                                    // Each sub panel Y shows channel Y and takes its unit from
+                                    // channel Y.
                                     for (Y = 0; Y < TOTAL_SUB_PANEL_MAX; Y++)
                                     {
                                         GraphCom.GraphConfig[gp, Y].LgYChannelNum = 1;
@@ -249,9 +248,9 @@ namespace Labdaq7
                                         GraphCom.GraphConfig[gp, Y].LChannnelDraw[0].LineColor =
                                             System.Drawing.Color.Blue;
                                         // Chart channel
-                                        GraphCom.GraphConfig[gp, Y].LgUnit = MsrChannel.DataChannel[cgHandle, 0].Unit;
+                                        GraphCom.GraphConfig[gp, Y].LgUnit = MsrChannel.DataChannel[cgHandle, Y].Unit;
                                         GraphCom.GraphConfig[gp, Y].LgUnitSymbol =
-                                            MsrChannel.DataChannel[cgHandle, 0].UnitSymbol;
+                                            MsrChannel.DataChannel[cgHandle, Y].UnitSymbol;
                                         // Non-synchronous point number
                                         GraphCom.GraphConfig[gp, Y].BgUnit = 4;
                                         GraphCom.GraphConfig[gp, Y].BgUnitSymbol = MsrUnit.GetDefaultSymbolNo(0, 4);
