@@ -968,11 +968,19 @@ namespace Labdaq7
             baseval = GraphCom.GraphConfig[gPanelNo, grcno].LgLinearBaseValue;
             div = GraphCom.GraphConfig[gPanelNo, grcno].LgLinearDivValue;
             // The full Y span is div × YDivNum from baseval. For example, base -5 with 1/div over
-            // 10 divisions maps 0 to half the height. The Y axis always uses linear scaling here,
-            // even when LgMode is log.
+            // 10 divisions maps 0 to half the height. In log mode each division is one decade
+            // from LgLogBaseValue.
             div1 = div * GraphCom.GraphConfig[gPanelNo, grcno].YDivNum;
             value = MsrUnit.GetSymbolValueFromDef(cgHandle, unit, unitsym, gYVal);
-            y = (float)(((value - baseval) / div1 * height));
+            if (mode == GraphDef.enumGridMode.Linear)
+            {
+                y = (float)(((value - baseval) / div1 * height));
+            }
+            else
+            {
+                if (value <= 0) return false;
+                y = (float)((Math.Log10(value) - base10) / GraphCom.GraphConfig[gPanelNo, grcno].YDivNum * height);
+            }
 
             if (GraphCom.GraphConfig[gPanelNo, grcno].BgType == GraphDef.enumGridType.Unit)
             {
