@@ -56,16 +56,16 @@ namespace Labdaq7
 
         }
         /// <summary>
-        /// 파일타입, 제목, 시간 을 조합해서 자동으로 파일명을 생성한다
+        /// 파일타입, 제목, 시간, 일련번호 를 조합해서 자동으로 파일명을 생성한다
         /// </summary>
 		public static string GetAutoSaveFileName(int ftype, string title, int serial, DateTime dt)
         {
-            // The serial is not part of the name, so two saves within the same second with the
-            // same title get the same file name. Example: "TestSample_20240101_093000.csv". An
+            // The serial is appended to the name, so two saves within the same second with the
+            // same title get different file names. Example: "TestSample_20240101_093000_1.csv". An
             // unknown type gets no extension.
             string s = "";
 
-            s = title + "_" + dt.ToString("yyyyMMdd_HHmmss");
+            s = title + "_" + dt.ToString("yyyyMMdd_HHmmss") + "_" + serial.ToString();
             switch (ftype)
             {
                 case 0: s += ".csv"; break;
