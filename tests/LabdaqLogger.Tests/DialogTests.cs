@@ -165,7 +165,7 @@ namespace LabdaqLogger.Tests
         }
 
         [Fact]
-        public void GraphBaseDialog_StartsFromWhatTheGraphHolds_AndOkKeepsItWithTheDialogsChange()
+        public void GraphDialogs_StartFromWhatTheGraphHolds_AndOkKeepsItWithTheDialogsChange()
         {
             using (fmMain f = MainFormTests.NewForm())
             {
@@ -178,6 +178,12 @@ namespace LabdaqLogger.Tests
                 Assert.Equal(6, g.grcon.YDivNum);
                 Assert.Equal(77, g.grcon.CursorPosition1);
                 Assert.Equal(77, GraphCom.GraphConfig[g.GPanelNo, g.GraphNo].CursorPosition1);
+
+                OkOnShow(0, 5);                                 // 右軸 小数点以下の桁数
+                typeof(GraphCtrl).GetMethod("setRightAxisToolStripMenuItem_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(g, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(5, g.grcon.RgLineaDrawDigits);
+                Assert.Equal(77, g.grcon.CursorPosition1);
                 f.Close();
             }
         }

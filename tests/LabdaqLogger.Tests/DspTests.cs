@@ -52,5 +52,26 @@ namespace LabdaqLogger.Tests
             Assert.InRange(peak, 0.8, 1.2);
             Assert.True(step < 0.1, step.ToString());
         }
+
+        [Fact]
+        public void IirDesign_ChebyshevOrderFollowsItsSpec_BandFiltersKeepTheirOrderAndWidth()
+        {
+            string st = "";
+            DspFiler.InitialLabFilter();
+            DspFiler.SetMainConfigSamplingFreq(1000.0);
+
+            // Chebyshev LPF 20 Hz, 1 dB ripple, 24 dB at 30 Hz: acosh(31.1) / acosh(1.51) = 4.2
+            Assert.Equal(0, DspFiler.SetConfigIirFilter(DspFiler.IIR_TYPE_LPF, DspFiler.FLT_SHAPE_CHEBI, DspFiler.FLT_CON_B2D, 20.0, 1, DspFiler.FLT_DIM_OFF, 0, 24, 10.0, 0.0, ref st));
+            Assert.Equal(5, DspFiler.IirConf[DspFiler.IIR_TYPE_LPF].Dimension);
+
+            // Butterworth BPF 50 Hz, 20 Hz wide, 18 dB 20 Hz beyond: a prototype of order 3
+            Assert.Equal(0, DspFiler.SetConfigIirFilter(DspFiler.IIR_TYPE_BPF, DspFiler.FLT_SHAPE_BATER, DspFiler.FLT_CON_B2D, 50.0, 1, DspFiler.FLT_DIM_OFF, 0, 18, 20.0, 20.0, ref st));
+            Assert.Equal(6, DspFiler.IirConf[DspFiler.IIR_TYPE_BPF].Dimension);
+
+            // a 30 Hz wide band with a set order keeps its half width 15 / 50
+            Assert.Equal(0, DspFiler.SetConfigIirFilter(DspFiler.IIR_TYPE_BPF, DspFiler.FLT_SHAPE_BATER, DspFiler.FLT_CON_B2D, 50.0, 1, DspFiler.FLT_DIM_ON, 4, 24, 10.0, 30.0, ref st));
+            Assert.Equal(4, DspFiler.IirConf[DspFiler.IIR_TYPE_BPF].Dimension);
+            Assert.Equal(0.3, DspFiler.IirConf[DspFiler.IIR_TYPE_BPF].BandWidthNorm, 9);
+        }
     }
 }

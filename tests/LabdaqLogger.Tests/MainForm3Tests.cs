@@ -82,6 +82,10 @@ namespace LabdaqLogger.Tests
                 Assert.Equal(3.0, Max(v), 6);
                 Assert.Equal(-3.0, Min(v), 6);
 
+                // a base frequency above half the sampling frequency gives no signal
+                clsDataset.CurFuncGen.FuncGenConfig.SignalBaseFreq = 300.0;
+                Assert.Empty(GenerateInput(f));
+
                 // サンプルデータ: sine, square, triangle, sawtooth at 5 Hz, 2 s @ 1 kHz
                 f.mnuSample_Click(null, EventArgs.Empty);
                 Assert.Equal("サンプルデータ", f.tabMain.SelectedTab.Text);
@@ -183,6 +187,17 @@ namespace LabdaqLogger.Tests
                         Assert.Equal(2.0 * x[i] + 1.5, y[i], 9);
                     f.mnuArOperation_Click(null, EventArgs.Empty);
                     Assert.Equal(4, MsrChannel.GDataChannel[cg].ChannelNum);
+
+                    // functions: a name inside a longer one, and two powers
+                    DaqControl.ArOperation[4] = "ch4 = sin(ch0) + sinh(ch0) + powx(ch0, 2) + powx(2, 3)";
+                    f.mnuArOperation_Click(null, EventArgs.Empty);
+                    MainFormTests.Measure(f, 200);
+                    x = Values(cg, 0);
+                    y = Values(cg, 4);
+                    Assert.Equal(x.Length, y.Length);
+                    for (int i = 0; i < x.Length; i++)
+                        Assert.Equal(Math.Sin(x[i]) + Math.Sinh(x[i]) + x[i] * x[i] + 8.0, y[i], 9);
+                    f.mnuArOperation_Click(null, EventArgs.Empty);
                 }
                 finally
                 {

@@ -37,6 +37,27 @@ namespace LabdaqLogger.Tests
         }
 
         [Fact]
+        public void CursorSpanOnADateTimeAxisIsTheTimeBetweenTheCursors()
+        {
+            int cg = MsrChannel.GetEnableChannelGroup();
+            MsrChannel.InitChannelGroup(cg, MsrChannel.CGTYPE_TIME, 0.001, new DateTime(2024, 1, 1, 12, 0, 0));
+            GraphDef.stGraphConfig g = new GraphDef.stGraphConfig();
+            GraphCom.InitialGraphConfig(ref g);
+            g.BgType = GraphDef.enumGridType.DateTime;
+            string p1, p2, dx;
+
+            g.CursorPosition1 = 25;
+            g.CursorPosition2 = 1025;       // 1.025 s - 0.025 s is a hair under 1 s in doubles
+            GraphCom.GetGraphCursorTimeInfo(g, cg, out p1, out p2, out dx);
+            Assert.Equal("1.000s", dx);
+
+            g.CursorPosition1 = 1000;
+            g.CursorPosition2 = 750;
+            GraphCom.GetGraphCursorTimeInfo(g, cg, out p1, out p2, out dx);
+            Assert.Equal("-0.250s", dx);
+        }
+
+        [Fact]
         public void UpdateAddsAChannelOrOverwritesTheLastOne()
         {
             clsDataset.CurFuncGen.Initial();

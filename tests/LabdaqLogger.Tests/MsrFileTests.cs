@@ -98,6 +98,19 @@ namespace LabdaqLogger.Tests
         }
 
         [Fact]
+        public void AutoSavesInTheSameSecondGoToTwoFiles()
+        {
+            int adCg;
+            string first = MeasureAndAutoSave(0, out adCg);
+            clsSaveDataFile.IncrementAutoSaveSerial();          // as the main form does after each save
+            string second;
+            Assert.True(clsSaveDataFile.AutoSaveDataFile(out second));
+
+            Assert.NotEqual(first, second);
+            Assert.Equal(2, Directory.GetFiles(folder).Length);
+        }
+
+        [Fact]
         public void TruncatedDatFileIsRefused()
         {
             int adCg;
