@@ -9,7 +9,7 @@ using Xunit;
 namespace LabdaqLogger.Tests
 {
     // The main form's menus for data files, datasets, sheet, print, configuration, log settings and
-    // zero-point (fmMain.2.cs), on the device stand-in. File names are given as the dialogs would.
+    // zero-point (fmMain.DataMenus.cs), on the device stand-in. File names are given as the dialogs would.
     // Printing under Mono needs an installed (CUPS) printer; without one PageSettings throws
     // InvalidPrinterException.
     [Collection("static")]
