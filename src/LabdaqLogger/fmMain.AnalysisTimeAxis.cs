@@ -34,7 +34,7 @@ namespace Labdaq7
         internal int[] inputDsList = new int[0];
         bool inputComboBusy;
 
-        private void InitializeComponent3()
+        private void InitializeAnalysisTimeAxis()
         {
             int i;
             Control[] ctls;
@@ -111,15 +111,15 @@ namespace Labdaq7
             this.Controls.Add(this.txtCursor);
             this.Controls.SetChildIndex(this.txtCursor, this.Controls.GetChildIndex(this.pnlTimeAxis));
 
-            this.tabMain.SelectedIndexChanged += new EventHandler(this.tabMain_SelectedIndexChanged3);
-            this.tmrRefresh.Tick += new EventHandler(this.tmrRefresh_Tick3);
+            this.tabMain.SelectedIndexChanged += new EventHandler(this.tabMain_SelectedIndexChangedTimeAxis);
+            this.tmrRefresh.Tick += new EventHandler(this.tmrRefresh_TickSubWindows);
 
             RefillInputCombo();
             UpdateTimeScrollBar();
         }
 
         // AddDatasetTab から: タブのグラフとデジタル表示のイベントを受ける
-        internal void HookDatasetTab3(clsDsTab t)
+        internal void HookDatasetTabEvents(clsDsTab t)
         {
             int i;
 
@@ -351,13 +351,13 @@ namespace Labdaq7
                 GraphCom.UpdateTimeScrollBarByInternalPos(ref GraphCom.GraphConfig[g.GPanelNo, g.GraphNo], hsbTime);
         }
 
-        private void tabMain_SelectedIndexChanged3(object sender, EventArgs e)
+        private void tabMain_SelectedIndexChangedTimeAxis(object sender, EventArgs e)
         {
             txtCursor.Visible = false;     // 前のタブのカーソル情報
             UpdateTimeScrollBar();
         }
 
-        private void tmrRefresh_Tick3(object sender, EventArgs e)
+        private void tmrRefresh_TickSubWindows(object sender, EventArgs e)
         {
             int i;
 

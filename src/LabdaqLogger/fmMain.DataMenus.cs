@@ -39,7 +39,7 @@ namespace Labdaq7
         // 印刷するデータセット (CreatePrintDocument が設定し、ページの印刷で使う)
         int printDsHandle;
 
-        private void InitializeComponent2()
+        private void InitializeDataMenus()
         {
             int i;
             ToolStripItem[] items;

@@ -89,8 +89,8 @@ namespace Labdaq7
 
             AddDatasetTab(clsDataset.CurAdDsHandle);
             RebuildAdChannelGroup();
-            InitializeComponent3();
-            InitializeComponent2();
+            InitializeAnalysisTimeAxis();
+            InitializeDataMenus();
             i = clsDataset.Datasets[clsDataset.CurAdDsHandle].GpanelHandle[0];
             tmrRefresh.Interval = GraphCom.GPanelConfig[i].UpdateTime;
 
@@ -300,7 +300,7 @@ namespace Labdaq7
                 t.Page.Controls.Add(d);
             }
             t.Page.Resize += new EventHandler(this.tabPage_Resize);
-            HookDatasetTab3(t);
+            HookDatasetTabEvents(t);
             DsTabs[ds] = t;
             tabMain.TabPages.Add(t.Page);
             LayoutDatasetTab(t);
