@@ -255,15 +255,14 @@ namespace Labdaq7
                                 GraphCom.GraphConfig[e, ua].BgLinearBaseValue = 0.0;
                                 GraphCom.GraphConfig[e, ua].BgLinearDivValue = 1.0;
                                 GraphCom.GraphConfig[e, ua].BgLineaDrawDigits = 2;
-                                // Window 1 sets no BgUnit or BgUnitSymbol, so it keeps the
-                                // horizontal unit it already had, unlike window 0, which is forced
-                                // to 4.
                                 ua = 1;
                                 GraphCom.GraphConfig[e, ua].LgYChannelNum = 1;
                                 GraphCom.GraphConfig[e, ua].LgYChannel[0] = 1;
                                 GraphCom.GraphConfig[e, ua].LChannnelDraw[0].LineColor = Color.Blue;
                                 GraphCom.GraphConfig[e, ua].LgUnit = Labdaq7.MsrChannel.DataChannel[chgHandle, 1].Unit;
                                 GraphCom.GraphConfig[e, ua].LgUnitSymbol = Labdaq7.MsrChannel.DataChannel[chgHandle, 1].UnitSymbol;
+                                GraphCom.GraphConfig[e, ua].BgUnit = 4;
+                                GraphCom.GraphConfig[e, ua].BgUnitSymbol = Labdaq7.MsrUnit.GetDefaultSymbolNo(0, 4);
                                 GraphCom.GraphConfig[e, ua].BgLinearBaseValue = 0.0;
                                 GraphCom.GraphConfig[e, ua].BgLinearDivValue = 1.0;
                                 GraphCom.GraphConfig[e, ua].BgLineaDrawDigits = 2;

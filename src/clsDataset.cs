@@ -485,7 +485,7 @@ namespace Labdaq7
             gpNum = Datasets[dsNo].GPanelNum;
             gpNum2 = Datasets[dsNo].GPanelNum2;
             // Two counting passes check that enough panels are free before any is claimed. The
-            // second pass carries on from the index where the first one stopped, so the two groups
+            // second pass carries on after the index where the first one stopped, so the two groups
             // do not count the same free entry twice.
             n = 0;
             for (i = 0; i < DATASET_MAX; i++)
@@ -495,7 +495,7 @@ namespace Labdaq7
             if (n < gpNum)
                 return -1;	    //エラーリターン==>エラーダイアログ出力する            
             n = 0;
-            for (; i < DATASET_MAX; i++)
+            for (i++; i < DATASET_MAX; i++)
                 if (GraphCom.GPanelConfig[i].Enable == false)
                     if (++n >= gpNum2)
                         break;
@@ -532,25 +532,37 @@ namespace Labdaq7
                 case DSTYPE_LABDAQ:
                     MsrChannel.CreateChannelGroupLabdaq(chGroupNo, dataHandle);
                     if (MsrFile.LoadDataLabdaqFile(dataHandle, chGroupNo) == false)
+                    {
+                        DeleteDataSet(dsNo);
                         return -1;
+                    }
                     MsrChannel.GetChannelGroupDataMaxMin(chGroupNo);
                     break;
                 case DSTYPE_TEXT:
                     MsrChannel.CreateChannelGroupText(chGroupNo, dataHandle);
                     if (MsrFile.LoadDataTextFile(dataHandle, chGroupNo,out tmpi) == false)
+                    {
+                        DeleteDataSet(dsNo);
                         return -1;
+                    }
                     MsrChannel.GetChannelGroupDataMaxMin(chGroupNo);
                     break;
                 case DSTYPE_MATLAB:
                     MsrChannel.CreateChannelGroupMat(chGroupNo, dataHandle);
                     if (MsrFile.LoadDataMatlabFile(dataHandle, chGroupNo) == false)
+                    {
+                        DeleteDataSet(dsNo);
                         return -1;
+                    }
                     MsrChannel.GetChannelGroupDataMaxMin(chGroupNo);
                     break;
                 case DSTYPE_LABCHART:
                     MsrChannel.CreateChannelGroupChart(chGroupNo, dataHandle);
                     if (MsrFile.LoadDataLabChartFile(dataHandle, chGroupNo) == false)
+                    {
+                        DeleteDataSet(dsNo);
                         return -1;
+                    }
                     MsrChannel.GetChannelGroupDataMaxMin(chGroupNo);
                     break;
                 case DSTYPE_EDF:

@@ -549,7 +549,7 @@ namespace Labdaq7
                 {
                     y1 = HT + iy * gtop;
                     y2 = HT + iy * gtop + gtop;
-                    GrRect = new RectangleF(x1, y1, x2 - x1, y2 - y1);
+                    GrRect = new RectangleF(x1 + ix * (x2 - x1) / GraphCom.GPanelConfig[gPanelNo].XNum, y1, (x2 - x1) / GraphCom.GPanelConfig[gPanelNo].XNum, y2 - y1);
                     DrawFrame(gPanelNo, grcno, cgHandle, GrRect);
                     DrawData(gPanelNo, grcno, cgHandle, GrRect);
                     grcno++;

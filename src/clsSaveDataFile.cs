@@ -160,8 +160,9 @@ namespace Labdaq7
                         case clsComBase.MODEL_LB716B:
                             boo = MsrFile.AutoSaveDataTextFile(bName, true, cgHandle);
                             break;
-                        // For this model the CSV type writes nothing and still reports success.
+                        // For this model the CSV type writes nothing and reports failure.
                         case clsComBase.MODEL_LF716A:
+                            boo = false;
                             break;
                         default:
                             boo = MsrFile.AutoSaveDataTextFile(bName, true, cgHandle);

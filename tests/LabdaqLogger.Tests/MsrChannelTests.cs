@@ -85,6 +85,15 @@ namespace LabdaqLogger.Tests
         }
 
         [Fact]
+        public void AdDatasetIsRefusedWhenOnlyOnePanelIsLeftForItsGraphAndReadOut()
+        {
+            for (int gp = 0; gp < clsDataset.DATASET_MAX - 1; gp++)
+                GraphCom.GPanelConfig[gp].Enable = true;
+
+            Assert.Equal(-1, clsDataset.CreateDataSet("AD", "", clsDataset.DSTYPE_AD, 0, 1, 1));
+        }
+
+        [Fact]
         public void AdGroupFollowsTheDeviceSettingsAndIsResetByCreatingItAgain()
         {
             DaqControl.Initial();

@@ -120,6 +120,8 @@ namespace LabdaqLogger.Tests
             File.WriteAllBytes(fname, bytes);
 
             Assert.Equal(-1, OpenDataSet(1, fname));
+            Assert.Equal(-1, clsDataset.Datasets[1].DataType);      // its slot and panel are free again
+            Assert.False(GraphCom.GPanelConfig[2].Enable);
         }
 
         [Fact]
